@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+[Serializable]
+public class UpdateScreenPlay : MonoBehaviour
+{
+    public UpdateScreenPlay() { }
+
+    public override void Start()
+    {
+    }
+
+    public override void Update()
+    {
+    }
+
+    /// <summary>
+    /// A click on this object starts loading through the scene's Loading component.
+    /// </summary>
+    public override void OnMouseUp()
+    {
+        Loading loading;
+        loading = ((Loading)UnityEngine.GameObject.Find("Loading").GetComponent(typeof(Loading)));
+        loading.LoadData();
+    }
+
+    public override void Main()
+    {
+    }
+}
