@@ -2,14 +2,11 @@ using UnityEngine;
 using UnityEngine.AI;
 using System;
 
-using UnityEngine.SceneManagement;
 
 
-using UnityStandardAssets.Characters.ThirdPerson;
 
 using UnityScript.Lang;
 
-using UnityEngine.UI;
 
 
 [System.Serializable]

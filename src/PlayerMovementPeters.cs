@@ -48,7 +48,7 @@ using UnityScript.Lang;
 			startTreshold = 20f;
 		}
 	
-		public override void Start()
+		public virtual void Start()
 		{
 			this.target = default(UnityEngine.Vector3);
 			((UnityEngine.Behaviour)this.navAgent).enabled = false;
@@ -59,7 +59,7 @@ using UnityScript.Lang;
 			this.MGS = ((MainGameScript)UnityEngine.GameObject.Find("Main").GetComponent(typeof(MainGameScript)));
 		}
 	
-		public override void Update()
+		public virtual void Update()
 		{
 			if (this.mode == 1)
 			{
@@ -484,7 +484,7 @@ using UnityScript.Lang;
 		/// Walk to a clicked floor point; the point is pulled onto the navmesh by CalcPath before
 		/// walking.
 		/// </summary>
-		public override void ActionBG(UnityEngine.Vector3 pTarget)
+		public virtual void ActionBG(UnityEngine.Vector3 pTarget)
 		{
 			if (!(this.dontMove))
 			{
@@ -509,7 +509,7 @@ using UnityScript.Lang;
 		/// Walk to pObj, turn to pClickObj, play the interaction animation, then raise action 13;
 		/// index selects the row in Data.aObj.
 		/// </summary>
-		public override void ActionObj(UnityEngine.GameObject pObj, UnityEngine.GameObject
+		public virtual void ActionObj(UnityEngine.GameObject pObj, UnityEngine.GameObject
 		pClickObj, int index)
 		{
 			this.interactObjectIndex = index;
@@ -535,7 +535,7 @@ using UnityScript.Lang;
 			}
 		}
 		
-		public override void ActionObjWithoutAni(UnityEngine.GameObject pObj, UnityEngine.GameObject
+		public virtual void ActionObjWithoutAni(UnityEngine.GameObject pObj, UnityEngine.GameObject
 		pClickObj)
 		{
 			if (!(this.dontMove))
@@ -563,7 +563,7 @@ using UnityScript.Lang;
 		/// Turn on the spot towards pObj, then raise action 13; the navmesh agent is not re-enabled
 		/// here.
 		/// </summary>
-		public override void ActionObjWithoutWalk(UnityEngine.GameObject pObj)
+		public virtual void ActionObjWithoutWalk(UnityEngine.GameObject pObj)
 		{
 			if (!(this.dontMove))
 			{
@@ -582,7 +582,7 @@ using UnityScript.Lang;
 			}
 		}
 	
-		public override void LookObj(UnityEngine.GameObject pObj, UnityEngine.GameObject
+		public virtual void LookObj(UnityEngine.GameObject pObj, UnityEngine.GameObject
 		pClickObj)
 		{
 			if (!(this.dontMove))
@@ -610,7 +610,7 @@ using UnityScript.Lang;
 		/// <summary>
 		/// Walk and turn only; no action is raised, and when moving is blocked nothing happens.
 		/// </summary>
-		public override void GoAndTurn(UnityEngine.GameObject pObj, UnityEngine.GameObject
+		public virtual void GoAndTurn(UnityEngine.GameObject pObj, UnityEngine.GameObject
 		pClickObj)
 		{
 			if (!(this.dontMove))
@@ -630,7 +630,7 @@ using UnityScript.Lang;
 			}
 		}
 	
-		public override void LookTurn(UnityEngine.GameObject pObj, bool look)
+		public virtual void LookTurn(UnityEngine.GameObject pObj, bool look)
 		{
 			if (!(this.dontMove))
 			{
@@ -660,7 +660,7 @@ using UnityScript.Lang;
 		/// Sends para (11 look, 13 interact, as used here) with the saved action to the
 		/// interpreter.
 		/// </summary>
-		public override void SetAction(int para)
+		public virtual void SetAction(int para)
 		{
 			((Interpreter)UnityEngine.GameObject.Find("PanelInventory").GetComponent(typeof(Interpreter))).SetAction(Data.actionSave,para);
 		}
@@ -669,7 +669,7 @@ using UnityScript.Lang;
 		/// Picks a turn clip by angle bucket (45-degree steps) and side; the sign of the cross
 		/// product against up tells left from right.
 		/// </summary>
-		public override void SetTurnAni()
+		public virtual void SetTurnAni()
 		{
 			this.dirVector = this.target - ((UnityEngine.Component)this.navAgent).transform.position;
 			this.dirVector.y = 0f;
@@ -722,7 +722,7 @@ using UnityScript.Lang;
 		/// <summary>
 		/// Cancels any running action, disables the agent and returns the hero to idle.
 		/// </summary>
-		public override void StopAction()
+		public virtual void StopAction()
 		{
 			this.target = default(UnityEngine.Vector3);
 			this.mode = 0;
@@ -735,7 +735,7 @@ using UnityScript.Lang;
 		/// Tries the target, then moves it back towards the hero by 10 units per step; the number
 		/// of tries is distance/10 rounded down, e.g. 35 units gives 3 tries.
 		/// </summary>
-		public override UnityEngine.Vector3 CalcPath(UnityEngine.Vector3 target)
+		public virtual UnityEngine.Vector3 CalcPath(UnityEngine.Vector3 target)
 		{
 			UnityEngine.Vector3 result = default(UnityEngine.Vector3);
 	
@@ -775,7 +775,7 @@ using UnityScript.Lang;
 			return result;
 		}
 
-		public override void Main()
+		public virtual void Main()
 		{
 		}
 	}

@@ -34,7 +34,7 @@ public class SaveSlotFunctions : MonoBehaviour {
 		timer = -1;
 		deleteButton.SetActive (false);
 		
-		gameObject.animation.CrossFade("SaveSlotNormal");
+		gameObject.GetComponent<Animation>().CrossFade("SaveSlotNormal");
 	}
 	
 	// Update is called once per frame

@@ -15,13 +15,13 @@ using UnityEngine;
 		public float x;
 
 		//hier wird angefangen
-		public override void Awake()
+		public virtual void Awake()
 		{
 			this.scrollPanel = UnityEngine.GameObject.Find("ScrollPanel");
 			this.cursor = ((MainGameScript)UnityEngine.GameObject.Find("Main").GetComponent(typeof(MainGameScript))).GuiCursor;
 		}
 	
-		public override void Start()
+		public virtual void Start()
 		{
 		}
 	
@@ -29,7 +29,7 @@ using UnityEngine;
 		/// Shifts the view sideways by pixel; the offset scales with field of view so the picture
 		/// moves at the same screen rate for any zoom.
 		/// </summary>
-		public override void Scroll(int pixel)
+		public virtual void Scroll(int pixel)
 		{
 			this.xOffset = ((Camera)((UnityEngine.Component)this).GetComponent<Camera>()).fieldOfView/18.288f;
 			this.x += this.xOffset * pixel * 0.0000151f;
@@ -42,12 +42,12 @@ using UnityEngine;
 		/// Restores the centred frustum; x is not cleared, so the next Scroll continues from the
 		/// old offset.
 		/// </summary>
-		public override void Reset()
+		public virtual void Reset()
 		{
 			this.SetVanishingPoint(((UnityEngine.Component)this).gameObject.GetComponent<Camera>(), new UnityEngine.Vector2(0, 0));
 		}
 	
-		public override void Update()
+		public virtual void Update()
 		{
 		}
 	
@@ -55,7 +55,7 @@ using UnityEngine;
 		/// Skews the frustum instead of moving the camera, so the perspective stays the same while
 		/// the image pans; offsets are in near-plane units.
 		/// </summary>
-		public override void SetVanishingPoint(UnityEngine.Camera cam, UnityEngine.Vector2
+		public virtual void SetVanishingPoint(UnityEngine.Camera cam, UnityEngine.Vector2
 		perspectiveOffset)
 		{
 			UnityEngine.Matrix4x4 projectionMatrix = cam.projectionMatrix;
@@ -107,7 +107,7 @@ using UnityEngine;
 			return result;
 		}
 
-		public override void Main()
+		public virtual void Main()
 		{
 		}
 	}

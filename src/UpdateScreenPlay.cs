@@ -7,25 +7,25 @@ public class UpdateScreenPlay : MonoBehaviour
 {
     public UpdateScreenPlay() { }
 
-    public override void Start()
+    public virtual void Start()
     {
     }
 
-    public override void Update()
+    public virtual void Update()
     {
     }
 
     /// <summary>
     /// A click on this object starts loading through the scene's Loading component.
     /// </summary>
-    public override void OnMouseUp()
+    public virtual void OnMouseUp()
     {
         Loading loading;
         loading = ((Loading)UnityEngine.GameObject.Find("Loading").GetComponent(typeof(Loading)));
         loading.LoadData();
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

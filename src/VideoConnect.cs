@@ -10,12 +10,12 @@ public class VideoConnect : MonoBehaviour
     public VideoConnect() { }
 
     // Use this for initialization
-    public override void Start()
+    public virtual void Start()
     {
     }
 
     // Update is called once per frame
-    public override void Update()
+    public virtual void Update()
     {
         // Remembers that playback started so the NotReady state before start is not taken as the
         // end.
@@ -34,7 +34,7 @@ public class VideoConnect : MonoBehaviour
         }
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -1,0 +1,24 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// The start: boots the game and plays the lines read from standard input as input, e.g.
+/// <c>dotnet run --project example &lt; example/play.txt</c>. The save folder may be given as the
+/// first argument (default: ./savedata).
+/// </summary>
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		var host = new GameHost(args.Length > 0 ? args[0] : "savedata");
+		host.Start();
+		string line;
+		while (!PlayerLoop.QuitRequested && (line = Console.In.ReadLine()) != null)
+		{
+			Console.WriteLine("> " + line);
+			if (!host.Command(line)) Console.WriteLine("unknown command: " + line);
+		}
+		return 0;
+	}
+}

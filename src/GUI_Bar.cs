@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GUI_Bar : MonoBehaviour
+{
+	public virtual void computePosition() { }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GUI_Inventar_Functions : MonoBehaviour
+{
+	public float holdTime;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class NoDestroy : MonoBehaviour
+{
+	public virtual void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+}
