@@ -26,7 +26,10 @@ public class Interpreter : MonoBehaviour
 
 	public virtual void SetAction(int row, int column) { }
 	public virtual void LoadScene(string para) { LoadScene(para, false); }
-	public virtual void LoadScene(string para, bool fromSave) { }
+	public virtual void LoadScene(string para, bool fromSave)
+	{
+		((Loading)GameObject.Find("Loading").GetComponent(typeof(Loading))).SetLoadTimer(para);
+	}
 	public virtual void Set(string para) { }
 	public virtual void GoTo(string para) { }
 	public virtual void StopAtmo(string para) { }
