@@ -26,7 +26,9 @@ public class GameHost
 		Screen.height = 768;
 		Application.persistentDataPath = SaveFolder;
 		Directory.CreateDirectory(SaveFolder);
-		PlayerLoop.RegisterScene("Loading", () => { });
+		Resources.Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+		Resources.Provider = Scenes.Provide;
+		Scenes.Register();
 		PlayerLoop.LoadScene("Loading");
 		Frames(1);
 	}
@@ -49,9 +51,12 @@ public class GameHost
 		return new Vector3(p.x, p.y, 0);
 	}
 
+	/// <summary>An active object by its name, or by the screenplay name of a row (Loading renames table objects to their row).</summary>
 	static GameObject Named(string name)
 	{
 		GameObject go = GameObject.Find(name);
+		for (int row = 0; go == null && Data.aObj != null && row < Data.aObj.GetLength(0); row++)
+			if (Data.aObj[row, 1] == name) go = GameObject.Find(row.ToString());
 		if (go == null) throw new ArgumentException("There is no active object named " + name);
 		return go;
 	}
@@ -102,8 +107,43 @@ public class GameHost
 			case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); return true;
 			case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); return true;
 			case "frames": Frames(int.Parse(arg, CultureInfo.InvariantCulture)); return true;
+			case "state": Console.WriteLine(State()); return true;
 			default: return false;
 		}
+	}
+
+	/// <summary>What the player would see: the room, the buttons on the screen, the room's objects, the texts, the inventory and the open panels.</summary>
+	public static string State()
+	{
+		var lines = new System.Collections.Generic.List<string> { "scene: " + Application.loadedLevelName + (Data.menu ? " (menu)" : "") };
+		var shown = PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy && o.layer != 2 && OnScreen(o)).ToList();
+		lines.Add("buttons: " + string.Join(", ", shown.Where(o => o.GetComponents(typeof(MonoBehaviour)).Any(c => c.GetType().GetMethod("OnMouseUp") != null)).Select(o => RowName(o.name))));
+		var objects = Data.aSceneObj.Cast<GameObject>().Where(o => o).ToList();
+		if (objects.Count > 0) lines.Add("objects: " + string.Join(", ", objects.Select(o => RowName(o.name) + (o.GetComponent<Renderer>().enabled ? "" : " (hidden)") + (o.GetComponent<Collider>().enabled ? "" : " (not clickable)"))));
+		MainGameScript mgs = Data.MGS;
+		if (mgs != null && mgs.Player)
+		{
+			Vector3 p = mgs.Player.transform.position;
+			var near = PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy && o.name.StartsWith("p") && !o.GetComponents(typeof(Component)).Skip(1).Any()).OrderBy(o => Vector3.Distance(o.transform.position, p)).FirstOrDefault();
+			lines.Add(string.Format(CultureInfo.InvariantCulture, "player: {0} at ({1:0.##}, {2:0.##}){3}", RowName(mgs.Player.name), p.x, p.z, near != null && Vector3.Distance(near.transform.position, p) < 0.5f ? " at " + near.name : ""));
+		}
+		if (mgs != null && OnScreen(mgs.mainText)) lines.Add("text: " + mgs.mainText.GetComponent<GUIText>().text + (OnScreen(mgs.nameText) ? "  (" + mgs.nameText.GetComponent<GUIText>().text + ")" : ""));
+		if (mgs != null && mgs.tooltipText.activeInHierarchy && mgs.tooltipText.GetComponent<GUIText>().text != "") lines.Add("tooltip: " + mgs.tooltipText.GetComponent<GUIText>().text);
+		GameObject bar = GameObject.Find("PanelInventory");
+		if (bar != null) lines.Add("inventory: " + string.Join(", ", bar.transform.Cast<Transform>().Where(t => t.name.StartsWith("!") && t.name != "!slot").Select(t => RowName(t.name.Substring(1)))));
+		lines.Add("panels: " + string.Join(", ", PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy && o.transform.parent == null && o.name.StartsWith("Panel") && o.name != "PanelInventory" && Math.Abs(o.transform.position.x) < 1).Select(o => o.name)));
+		return string.Join(Environment.NewLine, lines);
+	}
+
+	static string RowName(string name) { return int.TryParse(name, out int row) && Data.aObj != null && row < Data.aObj.GetLength(0) ? Data.aObj[row, 1] : name; }
+
+	/// <summary>A GUI element whose rectangle meets the screen.</summary>
+	static bool OnScreen(GameObject go)
+	{
+		GUIElement gui = go == null || !go.activeInHierarchy ? null : go.GetComponent<GUIElement>();
+		if (gui == null || !gui.enabled) return false;
+		Rect r = gui.GetScreenRect();
+		return r.xMax > 0 && r.x < Screen.width && r.yMax > 0 && r.y < Screen.height && r.width > 0 && r.height > 0;
 	}
 
 	static Vector3 ParsePoint(string arg)

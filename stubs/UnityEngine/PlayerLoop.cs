@@ -14,6 +14,8 @@ namespace UnityEngine
 	public static class PlayerLoop
 	{
 		internal static readonly List<GameObject> Objects = new List<GameObject>();
+		/// <summary>Host side: every object of the loaded scenes (for showing what is on the screen).</summary>
+		public static IReadOnlyList<GameObject> SceneObjects { get { return Objects; } }
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Object> toDestroy = new List<Object>();
@@ -72,6 +74,8 @@ namespace UnityEngine
 				LoadScene(name);
 				op.isDone = true;
 				op.progress = 1f;
+				// as in the engine, what waits for the load goes on before the new scene's Start
+				foreach (var c in coroutines.Where(c => c.WaitsFor(op)).ToList()) c.Step();
 			}
 			foreach (var mb in Behaviours().Where(b => !b.started).ToList())
 				if (Alive(mb) && mb.enabled && mb.gameObject.activeInHierarchy && !mb.started)
@@ -244,6 +248,7 @@ namespace UnityEngine
 		internal bool done;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
+		internal bool WaitsFor(object o) { return waitFor == o; }
 
 		bool Waiting()
 		{

@@ -1,0 +1,305 @@
+using UnityEngine;
+
+/// <summary>"Game": the objects that stay for the whole run (each root kept by NoDestroy through the room loads).</summary>
+public static partial class Scenes
+{
+	/// <summary>Slots of the load/save panels.</summary>
+	public const int SaveSlots = 3;
+
+	/// <summary>The kept parent of the loose GUI pieces (also of those that start inactive, whose own Awake would not run).</summary>
+	static Transform gui;
+
+	static void BuildGame()
+	{
+		gui = Kept("GUI").transform;
+		// "Main" first: the other scripts' Start reads Data.MGS, which MainGameScript.Start sets
+		var main = Kept("Main");
+		var mgs = Add<MainGameScript>(main);
+		var library = Add<TextureLibrary>(main);
+		Add<SpeakerColors>(main);
+		var back = Add<AndroidBackButton>(main);
+		mgs.audioSource = Add<AudioSource>(main);
+		library.cursor = Tex("cursor"); library.cursor_back = Tex("cursor_back"); library.cursor_dialog = Tex("cursor_dialog");
+		library.cursor_full = Tex("cursor_full"); library.cursor_interact = Tex("cursor_interact"); library.cursor_interact_back = Tex("cursor_interact_back");
+		library.cursor_look = Tex("cursor_look"); library.cursor_objekte = Tex("cursor_objekte"); library.cursor_skip = Tex("cursor_skip");
+		library.touch_point = Tex("touch_point");
+		mgs.PlayableCharacters = new[] { "Hero" };
+		mgs.PCNames = new[] { "Hero" };
+		mgs.GameProgressArrayLength = 4;
+		mgs.InvAlwaysVisible = true;
+		mgs.whiteTreshhold = 0.1f;
+		mgs.layer3DObjects = 1 << ThreeDLayer;
+		mgs.walkMeshLayer = 1 << WalkLayer;
+		mgs.walkMeshSteps = 5;
+		mgs.interactButtonClickSound = new AudioClip("click", 0.2f);
+		mgs.walkButtonClickSound = new AudioClip("walk", 0.2f);
+		mgs.setButtonsSound = new AudioClip("buttons", 0.2f);
+		mgs.successKombiSound = new AudioClip("success", 0.2f);
+		mgs.failKombiSound = new AudioClip("fail", 0.2f);
+
+		// pointer, touch marker and touch buttons: on Ignore Raycast, so that they never take a click
+		var pointer = Kept("Pointer").transform;
+		mgs.GuiCursorMouse = Pic("GuiCursorMouse", pointer, -1, -1, 32, 32, 6, IgnoreRaycast);
+		mgs.GuiCursorTouch = Pic("GuiCursorTouch", pointer, -1, -1, 48, 48, 6, IgnoreRaycast);
+		mgs.touchFeedbackObject = Pic("TouchFeedback", pointer, -1, -10, 64, 64, 5, IgnoreRaycast);
+		Add<GUI_Texture_Animation>(mgs.touchFeedbackObject).textures = Texs("feedback", 3);
+		mgs.LeftTouchClickButton = Pic("LeftTouchClickButton", pointer, 0.5f, -10000, 64, 64, 7);
+		mgs.RightTouchClickButton = Pic("RightTouchClickButton", pointer, 0.5f, -10000, 64, 64, 7);
+		mgs.LeftTouchClickButton2 = Pic("LeftTouchClickButton2", pointer, 0.06f, 0.5f, 96, 96, 7);
+		mgs.RightTouchClickButton2 = Pic("RightTouchClickButton2", pointer, 0.94f, 0.5f, 96, 96, 7);
+		mgs.LeftTouchClickButton3 = Pic("LeftTouchClickButton3", pointer, 0.4f, 0.96f, 96, 48, 7);
+		mgs.RightTouchClickButton3 = Pic("RightTouchClickButton3", pointer, 0.6f, 0.96f, 96, 48, 7);
+		foreach (var b in new[] { mgs.LeftTouchClickButton2, mgs.RightTouchClickButton2, mgs.LeftTouchClickButton3, mgs.RightTouchClickButton3 })
+		{
+			Add<GUI_Button_Feedback>(b);
+			b.SetActive(false);
+		}
+
+		// tooltip: a text with a left, middle and right background piece
+		var tooltip = Kept("TooltipPanel");
+		mgs.tooltipPanel = tooltip;
+		Add<GUI_ScaleAndPosition_Advanced>(tooltip);
+		mgs.tooltipText = Text("TooltipText", tooltip.transform, 0.5f, 0.96f, 20, TextAnchor.LowerCenter, IgnoreRaycast);
+		mgs.tooltipText.GetComponent<GUIText>().pixelOffset = new Vector2(0, 24);
+		mgs.bgLeftGuiTex = Pic("TooltipLeft", tooltip.transform, 0.5f, -30, 16, 32, 4, IgnoreRaycast);
+		mgs.bgMiddleGuiTex = Pic("TooltipMiddle", tooltip.transform, 0.5f, -30, 16, 32, 4, IgnoreRaycast);
+		mgs.bgRightGuiTex = Pic("TooltipRight", tooltip.transform, 0.5f, -30, 16, 32, 4, IgnoreRaycast);
+
+		// the spoken text (moved to y -1 when none shows) and the speaker's name
+		mgs.mainTextPanel = Bar("TextPanel", gui, 0, -1, 1024, 110, 3);
+		mgs.mainText = Text("MainText", gui, 0.5f, -1, 22);
+		mgs.namePanel = Pic("NamePanel", gui, 0.5f, 0.17f, 300, 36, 3.2f);
+		mgs.nameText = Text("NameText", gui, 0.5f, 0.17f, 22);
+		mgs.namePanel.SetActive(false);
+		mgs.nameText.SetActive(false);
+
+		mgs.autoSavePanel = Pic("AutoSavePanel", gui, 0.5f, 0.9f, 200, 40, 9);
+		var face = Kept("Interface").transform;
+		mgs.interfacePanel = Pic("InterfacePanel", face, 0.5f, 0.98f, 1024, 30, 0.5f);
+		mgs.interfaceSidePlanes = Go("InterfaceSidePlanes", face);
+		mgs.pauseButton = Pic("PauseButton", face, 0.96f, 0.96f, 40, 40, 2);
+		mgs.playButton = Pic("PlayButton", face, 0.96f, 0.96f, 40, 40, 2);
+		mgs.scrollPanel = Go("ScrollPanel", face);
+		mgs.blackCam = Go("BlackCam", face);
+		mgs.sceneFadePlane = Kept("SceneFade");
+		Add<SceneFadeScript>(mgs.sceneFadePlane);
+		Clips(mgs.sceneFadePlane, "SceneFadeIn", "SceneFadeOut");
+		var faceCam = Cam("Interface_Camera", gui, new Vector3(0, 0, -10), 3, 1 << UiLayer);
+		Kept("3D");
+
+		// the inventory bar and the screenplay's interpreter
+		var panel = Kept("PanelInventory");
+		var inv = Add<Inventory>(panel);
+		var inter = Add<Interpreter>(panel);
+		inter.videoSound = Add<AudioSource>(panel);
+		inter.aSource = Add<AudioSource>(panel);
+		var bar = panel.transform;
+		inv.invPanel = Bar("InvPanel", bar, 0, 0, 1024, 96, 1);
+		inv.iconOnMouse = Pic("IconOnMouse", gui, -1, -1, 80, 80, 4, IgnoreRaycast);
+		inv.iconEmpty = Tex("iconEmpty");
+		inv.iconAddBG = Pic("IconAddBG", bar, 0.9f, 0.25f, 100, 100, 3);
+		inv.iconAddIcon = Pic("IconAddIcon", bar, 0.9f, 0.25f, 80, 80, 3.1f);
+		inv.diaryFeedbackIcon = Tex("diaryFeedback");
+		inv.helpFeedbackIcon = Tex("helpFeedback");
+		inv.preSlotInv = Asset("SlotPrefab");
+		inv.preIconInv = Asset("IconPrefab");
+		inv.preIconInv.AddComponent<GUI_Inventar_Functions>();
+		inv.btnScrollLeft = Bar("ScrollLeft", bar, 0, 0, 32, 64, 2);
+		inv.btnScrollLeftTwo = Bar("ScrollLeftTwo", bar, 0, 0, 32, 64, 2);
+		inv.btnScrollRight = Bar("ScrollRight", bar, 0, 0, 32, 64, 2);
+		inv.btnScrollRightTwo = Bar("ScrollRightTwo", bar, 0, 0, 32, 64, 2);
+		inv.btnScrollLeft.GetComponent<GUITexture>().pixelInset = new Rect(110, 16, 32, 64);
+		inv.btnScrollLeftTwo.GetComponent<GUITexture>().pixelInset = new Rect(74, 16, 32, 64);
+		foreach (var b in new[] { inv.btnScrollLeft, inv.btnScrollLeftTwo, inv.btnScrollRight, inv.btnScrollRightTwo }) Add<GUI_ScrollButton_Functions>(b);
+		inv.btnDiary = Pic("BtnDiary", bar, 0.88f, 0.0625f, 64, 64, 2);
+		inv.btnMenu = Pic("BtnMenu", bar, 0.95f, 0.0625f, 64, 64, 2);
+		inv.btnLoupe = Pic("BtnLoupe", bar, 0.81f, 0.0625f, 64, 64, 2);
+		inv.btnPlayers = new GameObject[0];
+		inv.btnPlayersSide = new GameObject[0];
+		inv.KombiWithPlayerObjI = new int[0];
+		inv.scrollSound = new AudioClip("scroll", 0.2f);
+		inv.scrollPageSound = new AudioClip("scrollPage", 0.2f);
+		inv.addSound = new AudioClip("add", 0.2f);
+
+		// the dialog bar: options are built from the same slot and icon prefabs
+		var dlg = Bar("DlgPanel", gui, 0, -1, 1024, 96, 1.5f);
+		var ds = Add<DialogSystem>(dlg);
+		ds.preSlotInv = Asset("DlgSlotPrefab");
+		ds.preIconInv = Asset("DlgIconPrefab");
+		ds.preIconInv.AddComponent<GUI_Dialog_Functions>();
+		mgs.dialogSystem = dlg;
+
+		Add<MenuLoader>(Kept("MenuLoader")).videoScene = "MainMenu";
+
+		BuildPanels(mgs);
+
+		// the quit requester of the back key: quit, back, and (in game) to the menu with or without saving
+		var plane = Pic("QuitPlane", gui, 0.5f, 0.5f, 1024, 768, 20);
+		var quit = Go("QuitRequester", gui);
+		back.requester = quit; back.plane = plane;
+		Pic("QuitBackground", quit.transform, 0.5f, 0.5f, 500, 300, 21);
+		var quitApp = Add<RequestQuitAppButton>(Pic("RequestQuitAppButton", quit.transform, 0.5f, 0.6f, 200, 40, 22));
+		quitApp.requester = quit; quitApp.plane = plane;
+		var backBtn = Add<RequestBackButton>(Pic("RequestBackButton", quit.transform, 0.5f, 0.4f, 200, 40, 22));
+		backBtn.requester = quit; backBtn.plane = plane;
+		var saveQuit = Add<RequestSaveOnQuit>(Pic("RequestSaveOnQuit", quit.transform, 0.5f, 0.53f, 200, 40, 22));
+		saveQuit.requester = quit; saveQuit.plane = plane; saveQuit.saveLocationRequester = Find("PanelInGameLoadSave");
+		var noSave = Add<RequestNoSaveOnQuit>(Pic("RequestNoSaveOnQuit", quit.transform, 0.5f, 0.46f, 200, 40, 22));
+		noSave.requester = quit; noSave.plane = plane;
+		foreach (var b in new GameObject[] { quitApp.gameObject, backBtn.gameObject, saveQuit.gameObject, noSave.gameObject }) Add<GUI_Button_Feedback>(b);
+		quit.SetActive(false);
+		plane.SetActive(false);
+
+		// video, hotspot loupes, footsteps, shadows
+		var video = Kept("VideoManager");
+		Add<VideoConnect>(video).manager = Add<VideoManager_v2>(video);
+		var highlights = Add<HighlightManager>(Kept("HighlightManager"));
+		highlights.loupes = new GameObject[8];
+		for (int i = 0; i < highlights.loupes.Length; i++)
+		{
+			var loupe = Pic("Loupe" + i, highlights.transform, 1.5f, 0.5f, 48, 48, 3, IgnoreRaycast);
+			Add<GUI_Texture_Animation>(loupe).textures = Texs("loupe", 3);
+			Add<GUI_ScaleAndPosition_Advanced>(loupe);
+			highlights.loupes[i] = loupe;
+		}
+		var steps = Add<WalkSoundManager>(Kept("WalkSoundManager"));
+		int floors = System.Enum.GetValues(typeof(walkSoundTypes)).Length;
+		steps._soundSets = new[] { new SoundSet { name = "Human", walkSounds = Sounds("step", floors), runSounds = Sounds("run", floors), stopSounds = Sounds("stop", floors) } };
+		Add<ShadowManager>(Kept("ShadowManager"));
+	}
+
+	static AudioClip[] Sounds(string name, int n) { var a = new AudioClip[n]; for (int i = 0; i < n; i++) a[i] = new AudioClip(name + i, 0.4f); return a; }
+
+	/// <summary>A GUI picture kept as an asset, for the scripts that instantiate it.</summary>
+	static GameObject Asset(string name)
+	{
+		var go = GameObject.CreateAsset(name);
+		go.layer = UiLayer;
+		go.transform.localScale = Flat;
+		go.AddComponent<GUITexture>().texture = Tex(name);
+		return go;
+	}
+
+	/// <summary>The menu and in-game panels; a panel is shown by moving it onto the screen and hidden by moving it 20000 away.</summary>
+	static void BuildPanels(MainGameScript mgs)
+	{
+		BuildLoadSave("PanelMLoadSave", false);
+		BuildLoadSave("PanelInGameLoadSave", true);
+
+		var options = Kept("PanelMOptions");
+		options.transform.position = new Vector3(20000, 0, 300);
+		var op = Add<MenuOptionsPanel>(options);
+		Pic("OptionsBackground", options.transform, 0.5f, 0.5f, 800, 600, 1);
+		op.musicBar = Pic("MusicBar", options.transform, 0.5f, 0.7f, 300, 30, 2);
+		op.soundBar = Pic("SoundBar", options.transform, 0.5f, 0.6f, 300, 30, 2);
+		Add<GUI_Bar>(op.musicBar); Add<GUI_Bar>(op.soundBar);
+		string[] barNames = { "MusicDown", "MusicUp", "SoundDown", "SoundUp" };
+		for (int i = 0; i < 4; i++)
+		{
+			var bb = Add<GUI_M_BarButton>(Pic(barNames[i], options.transform, i % 2 == 0 ? 0.3f : 0.7f, i < 2 ? 0.7f : 0.6f, 40, 40, 3));
+			bb.optionIndex = i;
+			bb.mask = i < 2 ? op.musicBar : op.soundBar;
+			Add<Plane_Button_Feedback>(bb.gameObject);
+		}
+		op.activateSleep = Pic("CheckSleep", options.transform, 0.4f, 0.45f, 40, 40, 2);
+		op.antialiasing = Pic("CheckAntialiasing", options.transform, 0.6f, 0.45f, 40, 40, 2);
+		Add<GUI_CheckBoxButton>(op.activateSleep); Add<GUI_CheckBoxButton>(op.antialiasing);
+		op.speechButton = Language("SpeechButton", options.transform, 0.4f, true);
+		op.textButton = Language("TextButton", options.transform, 0.6f, false);
+
+		var diary = Kept("PanelDiary");
+		diary.transform.position = new Vector3(12000, 0, 300);
+		var dp = Add<MenuDiaryPanel>(diary);
+		mgs.Diary = diary;
+		Pic("DiaryBackground", diary.transform, 0.55f, 0.5f, 900, 640, 1);
+		dp.pictures = new GameObject[3];
+		dp.texts = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			dp.pictures[i] = Pic("DiaryPicture" + i, diary.transform, 0.3f, 1000, 0, 0, 2);
+			dp.texts[i] = Text("DiaryText" + i, diary.transform, 0.3f, 0.5f, 20, TextAnchor.MiddleLeft);
+		}
+		dp.text = Text("DiaryBody", diary.transform, 0.55f, 0.5f);
+		dp.headLine = Text("DiaryHeadline", diary.transform, 0.55f, 0.9f, 30);
+		dp.pageDisplay = Text("DiaryPage", diary.transform, 0.55f, 0.15f).GetComponent<GUIText>();
+		dp.buttonBack = Pic("DiaryBack", diary.transform, 0.2f, 0.15f, 48, 48, 2);
+		dp.buttonForward = Pic("DiaryForward", diary.transform, 0.9f, 0.15f, 48, 48, 2);
+		dp.buttonBackWide = Pic("DiaryBackWide", diary.transform, 0.1f, 0.15f, 48, 48, 2);
+		dp.buttonForwardWide = Pic("DiaryForwardWide", diary.transform, 1f, 0.15f, 48, 48, 2);
+		dp.switchButtons = new GameObject[0];
+		dp.diaryCount = 1;
+		dp.diaryss = new[] { new Diary { buttonsToActivate = new GameObject[0], headline = "" } };
+		dp.switchSound = new AudioClip("page", 0.3f);
+
+		var cinema = Kept("PanelCinema");
+		cinema.transform.position = new Vector3(20000, 0, 300);
+		Add<CinemaPanel>(cinema);
+		var credits = Kept("PanelCredits");
+		credits.transform.position = new Vector3(20000, 0, 300);
+		Add<CreditsPanel>(credits);
+	}
+
+	static GameObject Language(string name, Transform parent, float x, bool speech)
+	{
+		var go = Pic(name, parent, x, 0.3f, 80, 50, 2);
+		var lb = Add<GUI_LocaTestButton>(go);
+		Add<Plane_Button_Feedback>(go);
+		lb.speech = speech;
+		lb.speechLanguages = 2; lb.textLanguages = 2;
+		lb.visualization = Go(name + "Flag", go.transform);
+		lb.visualization.AddComponent<MeshRenderer>();
+		lb.languageTexture = Texs("flag", 7);
+		lb.languageNotReadyTexture = Texs("flagNotReady", 7);
+		return go;
+	}
+
+	/// <summary>A load/save panel: the slots (shown when a save is there) and their empty twins, and the save/delete requester.</summary>
+	static void BuildLoadSave(string name, bool inGame)
+	{
+		var root = Kept(name);
+		root.transform.position = new Vector3(20000, 0, 300);
+		var panel = Add<MenuLoadSavePanel>(root);
+		panel.inGame = inGame;
+		Pic(name + "Background", root.transform, 0.5f, 0.5f, 800, 600, 1);
+		panel.slots = new GameObject[SaveSlots];
+		panel.emptySlots = new GameObject[SaveSlots];
+		for (int i = 0; i < SaveSlots; i++)
+		{
+			float y = 0.75f - i * 0.2f;
+			var slot = Go(name + "Slot" + i, root.transform, UiLayer);
+			var ssf = Add<SaveSlotFunctions>(slot);
+			Clips(slot, "SaveSlotShake", "SaveSlotNormal");
+			Pic("SlotBackground", slot.transform, 0.5f, y, 500, 100, 2);
+			Text("Text", slot.transform, 0.5f, y + 0.03f, 18);
+			Text("Text2", slot.transform, 0.5f, y - 0.03f, 18);
+			Pic("Picturee", slot.transform, 0.3f, y, 96, 72, 3);
+			ssf.loadButton = Pic("LoadButton", slot.transform, 0.68f, y + 0.03f, 80, 30, 3);
+			ssf.saveButton = Pic("SaveButton", slot.transform, 0.68f, y - 0.03f, 80, 30, 3);
+			ssf.deleteButton = Pic("DeleteButton", slot.transform, 0.76f, y, 40, 40, 3);
+			ssf.inGame = inGame;
+			if (!inGame) ssf.saveButton.SetActive(false);
+			panel.slots[i] = slot;
+			panel.emptySlots[i] = Pic(name + "EmptySlot" + i, root.transform, 0.5f, y, 500, 100, 2);
+		}
+
+		// the requester that confirms a save into or a delete of a slot (a child: Delete refreshes its parent panel)
+		var request = Go(name + "SaveRequest", root.transform, UiLayer);
+		Pic("RequestBackground", request.transform, 0.5f, 0.5f, 400, 200, 30);
+		var sr = Add<SaveRequest>(request);
+		sr.MGS = Find("Main").GetComponent<MainGameScript>();
+		sr.plane = Pic(name + "RequestPlane", gui, 0.5f, 0.5f, 1024, 768, 25);
+		sr.saveRequest = request;
+		sr.saveButton = Pic(name + "RequestSaveButton", request.transform, 0.42f, 0.45f, 120, 40, 31);
+		sr.deleteButton = Pic(name + "RequestDeleteButton", request.transform, 0.42f, 0.45f, 120, 40, 31);
+		sr.cancelButton = Pic(name + "RequestCancelButton", request.transform, 0.58f, 0.45f, 120, 40, 31);
+		var saving = Pic(name + "SavingMessage", gui, 0.5f, 0.5f, 300, 60, 31);
+		var save = Add<RequestSaveButton>(sr.saveButton);
+		save.requester = request; save.savingMessage = saving;
+		Add<RequestDeleteButton>(sr.deleteButton).requester = request;
+		Add<RequestCancelButton>(sr.cancelButton).requester = request;
+		foreach (var b in new[] { sr.saveButton, sr.deleteButton, sr.cancelButton }) Add<GUI_Button_Feedback>(b);
+		saving.SetActive(false);
+		sr.plane.SetActive(false);
+		request.SetActive(false);
+	}
+}
