@@ -123,6 +123,7 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(CultureInfo.InvariantCulture); }
 		public static void SetFloat(string key, float value) { Values[key] = value.ToString("R", CultureInfo.InvariantCulture); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
+		internal static void Reload() { values = null; }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
