@@ -91,7 +91,12 @@ public class GUI_M_iCloud : MonoBehaviour
 		}
 	}
 	public virtual void  PerformUpload () {
+		requester.SetActive ( false );
+		( NativeCloudStore.Upload () ? saveSuccessRequester : saveFailRequester ).SetActive ( true );
 	}
 	public virtual void  PerformDownload () {
+		requester.SetActive ( false );
+		if ( NativeCloudStore.Download () ) { MGS.LoadFromiCloud ( menu ); loadSuccessRequester.SetActive ( true ); }
+		else loadFailRequester.SetActive ( true );
 	}
 }

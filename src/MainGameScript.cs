@@ -2632,6 +2632,8 @@ public class MainGameScript : MonoBehaviour
 	public virtual void PlayVideo(string path)
 	{
 		videoIsPaused = false;
+		GameObject.Find("VideoManager").GetComponent<VideoManager_v2>().PlayVideo(path);
+		videoPlaying = true;
 		
 		playMode = false;
 	}
@@ -3448,6 +3450,8 @@ public class MainGameScript : MonoBehaviour
 	
 	public virtual void LoadFromiCloud(MenuLoadSavePanel menu)
 	{
+		Data.Load();
+		menu.GetSaveGames();
 	}
 	#endregion
 }
