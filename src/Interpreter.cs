@@ -84,17 +84,6 @@ public class Interpreter : MonoBehaviour
 			timer2 -= Time.deltaTime;
 			if (timer2 <= 0) TimerAction2();
 		}
-		// a video ends with its sound unless VideoConnect ends it first; it stands still while paused
-		if (videoTimer >= 0 && Data.MGS.videoPlaying)
-		{
-			videoTimer -= Time.deltaTime;
-			if (videoTimer <= 0)
-			{
-				Data.MGS.ResetPanelText();
-				Data.MGS.StopVideo();
-				ResetInterpreterWork();
-			}
-		}
 		if (orders.Count > 0 || cutscene) Continue();
 	}
 
@@ -496,17 +485,12 @@ public class Interpreter : MonoBehaviour
 	}
 
 	/// <summary>
-	/// "name": the video's sound (Resources "Videos/name") plays and the screenplay waits for its
-	/// end, or for VideoConnect's; without a sound the video ends at once.
+	/// "name": the video plays and the screenplay waits until VideoConnect ends it.
 	/// </summary>
 	public virtual void PlayVideo(string para)
 	{
+		// the video plays through VideoManager_v2; VideoConnect hands back at its end
 		Data.MGS.PlayVideo(para);
-		Data.MGS.videoPlaying = true;
-		AudioClip clip = Resources.Load("Videos/" + para) as AudioClip;
-		videoSound.clip = clip;
-		videoSound.Play();
-		videoTimer = clip ? clip.length : 0;
 		Data.interpreterWork = false;
 	}
 
