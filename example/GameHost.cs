@@ -51,12 +51,15 @@ public class GameHost
 		return new Vector3(p.x, p.y, 0);
 	}
 
-	/// <summary>An active object by its name, or by the screenplay name of a row (Loading renames table objects to their row).</summary>
+	/// <summary>
+	/// An active object by its name, or by the screenplay name of a row: Loading renames table
+	/// objects to their row, and inventory and dialog icons are named "!" and the row.
+	/// </summary>
 	static GameObject Named(string name)
 	{
 		GameObject go = GameObject.Find(name);
 		for (int row = 0; go == null && Data.aObj != null && row < Data.aObj.GetLength(0); row++)
-			if (Data.aObj[row, 1] == name) go = GameObject.Find(row.ToString());
+			if (Data.aObj[row, 1] == name) go = GameObject.Find(row.ToString()) ?? GameObject.Find("!" + row);
 		if (go == null) throw new ArgumentException("There is no active object named " + name);
 		return go;
 	}
@@ -70,6 +73,22 @@ public class GameHost
 		Input.SetMouseButton(button, true);
 		Frames(1);
 		Input.SetMouseButton(button, false);
+		Frames(1);
+	}
+
+	/// <summary>Presses the left button at one point, moves to the other in ten frames and lets go there.</summary>
+	public void Drag(Vector3 from, Vector3 to)
+	{
+		Point(from);
+		Frames(1);
+		Input.SetMouseButton(0, true);
+		Frames(1);
+		for (int i = 1; i <= 10; i++)
+		{
+			Point(Vector3.Lerp(from, to, i / 10f));
+			Frames(1);
+		}
+		Input.SetMouseButton(0, false);
 		Frames(1);
 	}
 
@@ -102,12 +121,14 @@ public class GameHost
 			case "click": Click(ScreenPointOf(Named(arg)), 0); return true;
 			case "rclick": Click(ScreenPointOf(Named(arg)), 1); return true;
 			case "clickat": Click(ParsePoint(arg), 0); return true;
+			case "drag": string[] ab = arg.Split(' '); Drag(ScreenPointOf(Named(ab[0])), ScreenPointOf(Named(ab[ab.Length - 1]))); return true;
 			case "hover": Point(ScreenPointOf(Named(arg))); Frames(2); return true;
 			case "touch": Touch(ScreenPointOf(Named(arg))); return true;
 			case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); return true;
 			case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); return true;
 			case "frames": Frames(int.Parse(arg, CultureInfo.InvariantCulture)); return true;
 			case "state": Console.WriteLine(State()); return true;
+			case "answer": NativeFunctionsManager.Answer(int.Parse(arg, CultureInfo.InvariantCulture)); Frames(1); return true;
 			default: return false;
 		}
 	}
@@ -118,7 +139,7 @@ public class GameHost
 		var lines = new System.Collections.Generic.List<string> { "scene: " + Application.loadedLevelName + (Data.menu ? " (menu)" : "") };
 		var shown = PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy && o.layer != 2 && OnScreen(o)).ToList();
 		lines.Add("buttons: " + string.Join(", ", shown.Where(o => o.GetComponents(typeof(MonoBehaviour)).Any(c => c.GetType().GetMethod("OnMouseUp") != null)).Select(o => RowName(o.name))));
-		var objects = Data.aSceneObj.Cast<GameObject>().Where(o => o).ToList();
+		var objects = Data.aSceneObj.Cast<GameObject>().Where(o => o && o != Data.MGS.Player).ToList();
 		if (objects.Count > 0) lines.Add("objects: " + string.Join(", ", objects.Select(o => RowName(o.name) + (o.GetComponent<Renderer>().enabled ? "" : " (hidden)") + (o.GetComponent<Collider>().enabled ? "" : " (not clickable)"))));
 		MainGameScript mgs = Data.MGS;
 		if (mgs != null && mgs.Player)
@@ -131,11 +152,14 @@ public class GameHost
 		if (mgs != null && mgs.tooltipText.activeInHierarchy && mgs.tooltipText.GetComponent<GUIText>().text != "") lines.Add("tooltip: " + mgs.tooltipText.GetComponent<GUIText>().text);
 		GameObject bar = GameObject.Find("PanelInventory");
 		if (bar != null) lines.Add("inventory: " + string.Join(", ", bar.transform.Cast<Transform>().Where(t => t.name.StartsWith("!") && t.name != "!slot").Select(t => RowName(t.name.Substring(1)))));
+		NativeVideoPlayer video = GameObject.Find("VideoManager")?.GetComponent<NativeVideoPlayer>();
+		if (video != null && video.isPlaying) lines.Add("video: " + video.video);
+		if (NativeFunctionsManager.OpenAlert != null) lines.Add("alert: " + NativeFunctionsManager.OpenAlert.title + " / " + NativeFunctionsManager.OpenAlert.message + " [" + string.Join(" | ", NativeFunctionsManager.OpenAlert.answers) + "]");
 		lines.Add("panels: " + string.Join(", ", PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy && o.transform.parent == null && o.name.StartsWith("Panel") && o.name != "PanelInventory" && Math.Abs(o.transform.position.x) < 1).Select(o => o.name)));
 		return string.Join(Environment.NewLine, lines);
 	}
 
-	static string RowName(string name) { return int.TryParse(name, out int row) && Data.aObj != null && row < Data.aObj.GetLength(0) ? Data.aObj[row, 1] : name; }
+	static string RowName(string name) { name = name.TrimStart('!'); return int.TryParse(name, out int row) && Data.aObj != null && row < Data.aObj.GetLength(0) ? Data.aObj[row, 1] : name; }
 
 	/// <summary>A GUI element whose rectangle meets the screen.</summary>
 	static bool OnScreen(GameObject go)

@@ -85,14 +85,11 @@ public static partial class Scenes
 		Add<SceneFadeScript>(mgs.sceneFadePlane);
 		Clips(mgs.sceneFadePlane, "SceneFadeIn", "SceneFadeOut");
 		var faceCam = Cam("Interface_Camera", gui, new Vector3(0, 0, -10), 3, 1 << UiLayer);
-		Kept("3D");
 
 		// the inventory bar and the screenplay's interpreter
 		var panel = Kept("PanelInventory");
 		var inv = Add<Inventory>(panel);
-		var inter = Add<Interpreter>(panel);
-		inter.videoSound = Add<AudioSource>(panel);
-		inter.aSource = Add<AudioSource>(panel);
+		Add<Interpreter>(panel);
 		var bar = panel.transform;
 		inv.invPanel = Bar("InvPanel", bar, 0, 0, 1024, 96, 1);
 		inv.iconOnMouse = Pic("IconOnMouse", gui, -1, -1, 80, 80, 4, IgnoreRaycast);
@@ -234,9 +231,14 @@ public static partial class Scenes
 		var cinema = Kept("PanelCinema");
 		cinema.transform.position = new Vector3(20000, 0, 300);
 		Add<CinemaPanel>(cinema);
+		Pic("CinemaBackground", cinema.transform, 0.5f, 0.5f, 800, 600, 1);
+		// a video to watch again: a screenplay row of the menu (Loading renames the button to it), whose use action plays it
+		Add<GUI_M_VideoButton>(Pic("VideoIntro", cinema.transform, 0.5f, 0.6f, 240, 135, 2)).videoName = "Intro";
 		var credits = Kept("PanelCredits");
 		credits.transform.position = new Vector3(20000, 0, 300);
 		Add<CreditsPanel>(credits);
+		Pic("CreditsBackground", credits.transform, 0.5f, 0.5f, 800, 600, 1);
+		Text("CreditsText", credits.transform, 0.5f, 0.5f, 24).GetComponent<GUIText>().text = "A host for the game's scripts";
 	}
 
 	static GameObject Language(string name, Transform parent, float x, bool speech)

@@ -38,6 +38,8 @@ public static partial class Scenes
 		cam3D.farClipPlane = 5000;
 		var infos = Add<SceneInfos>(Go("SceneInfos"));
 		infos.Cam3D = cam3D;
+		// the player's parent: the room's, so that the room's player goes with the room
+		Go("3D");
 		infos.Cam2D = Cam("Cam2D", null, new Vector3(0, Y2D, -10), 1, 1 << OverlayLayer | 1 << FloorLayer);
 		infos.CamVG = Cam("CamVG", null, new Vector3(0, Y2D, -10), 2, 0);
 
