@@ -7,11 +7,15 @@ public static class CData
 
 	public static InterfaceManager interfaceManager;
 	public static AspectRatioMode usedAspectRatioMode;
+	/// <summary>True when the engine's editor starts the game with a scene to test (SceneToLoad, the scene's asset path).</summary>
 	public static bool editorMode;
 	public static string SceneToLoad = string.Empty;
 
+	/// <summary>Called once at boot: a new interface manager; this program is never started from the editor.</summary>
 	public static void Initialize()
 	{
-		if (interfaceManager == null) interfaceManager = new InterfaceManager();
+		interfaceManager = new InterfaceManager();
+		editorMode = false;
+		SceneToLoad = string.Empty;
 	}
 }
