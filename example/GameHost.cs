@@ -161,13 +161,18 @@ public class GameHost
 
 	static string RowName(string name) { name = name.TrimStart('!'); return int.TryParse(name, out int row) && Data.aObj != null && row < Data.aObj.GetLength(0) ? Data.aObj[row, 1] : name; }
 
-	/// <summary>A GUI element whose rectangle meets the screen.</summary>
+	/// <summary>A GUI element whose rectangle meets the screen, or an object with a collider in the view of a camera that shows its layer.</summary>
 	static bool OnScreen(GameObject go)
 	{
-		GUIElement gui = go == null || !go.activeInHierarchy ? null : go.GetComponent<GUIElement>();
-		if (gui == null || !gui.enabled) return false;
-		Rect r = gui.GetScreenRect();
-		return r.xMax > 0 && r.x < Screen.width && r.yMax > 0 && r.y < Screen.height && r.width > 0 && r.height > 0;
+		if (go == null || !go.activeInHierarchy) return false;
+		GUIElement gui = go.GetComponent<GUIElement>();
+		if (gui != null)
+		{
+			Rect r = gui.GetScreenRect();
+			return gui.enabled && r.xMax > 0 && r.x < Screen.width && r.yMax > 0 && r.y < Screen.height && r.width > 0 && r.height > 0;
+		}
+		Collider col = go.GetComponent<Collider>();
+		return col != null && col.enabled && Camera.allCameras.Any(c => (c.cullingMask & (1 << go.layer)) != 0 && c.pixelRect.Contains(c.WorldToScreenPoint(go.transform.position)) && c.WorldToViewportPoint(go.transform.position).z > 0);
 	}
 
 	static Vector3 ParsePoint(string arg)

@@ -85,6 +85,7 @@ public static partial class Scenes
 		Add<SceneFadeScript>(mgs.sceneFadePlane);
 		Clips(mgs.sceneFadePlane, "SceneFadeIn", "SceneFadeOut");
 		var faceCam = Cam("Interface_Camera", gui, new Vector3(0, 0, -10), 3, 1 << UiLayer);
+		faceCam.orthographicSize = 384;
 
 		// the inventory bar and the screenplay's interpreter
 		var panel = Kept("PanelInventory");
@@ -183,26 +184,37 @@ public static partial class Scenes
 		BuildLoadSave("PanelMLoadSave", false);
 		BuildLoadSave("PanelInGameLoadSave", true);
 
+		// the options: buttons drawn on planes, which the interface camera sees (Plane_Button_Feedback)
 		var options = Kept("PanelMOptions");
 		options.transform.position = new Vector3(20000, 0, 300);
 		var op = Add<MenuOptionsPanel>(options);
-		Pic("OptionsBackground", options.transform, 0.5f, 0.5f, 800, 600, 1);
-		op.musicBar = Pic("MusicBar", options.transform, 0.5f, 0.7f, 300, 30, 2);
-		op.soundBar = Pic("SoundBar", options.transform, 0.5f, 0.6f, 300, 30, 2);
-		Add<GUI_Bar>(op.musicBar); Add<GUI_Bar>(op.soundBar);
+		Plate("OptionsBackground", options.transform, 512, 384, 800, 600, 20).GetComponent<Collider>().enabled = false;
+		op.musicBar = Plate("MusicBar", options.transform, 512, 540, 300, 30);
+		op.soundBar = Plate("SoundBar", options.transform, 512, 460, 300, 30);
+		Add<GUI_Bar>(op.musicBar).zeroPosition = -150 - 512;
+		var sound = Add<GUI_Bar>(op.soundBar);
+		sound.optionIndex = 1; sound.zeroPosition = -150 - 512;
 		string[] barNames = { "MusicDown", "MusicUp", "SoundDown", "SoundUp" };
 		for (int i = 0; i < 4; i++)
 		{
-			var bb = Add<GUI_M_BarButton>(Pic(barNames[i], options.transform, i % 2 == 0 ? 0.3f : 0.7f, i < 2 ? 0.7f : 0.6f, 40, 40, 3));
+			var bb = Add<GUI_M_BarButton>(Plate(barNames[i], options.transform, i % 2 == 0 ? 300 : 724, i < 2 ? 540 : 460, 40, 40));
 			bb.optionIndex = i;
 			bb.mask = i < 2 ? op.musicBar : op.soundBar;
 			Add<Plane_Button_Feedback>(bb.gameObject);
 		}
-		op.activateSleep = Pic("CheckSleep", options.transform, 0.4f, 0.45f, 40, 40, 2);
-		op.antialiasing = Pic("CheckAntialiasing", options.transform, 0.6f, 0.45f, 40, 40, 2);
-		Add<GUI_CheckBoxButton>(op.activateSleep); Add<GUI_CheckBoxButton>(op.antialiasing);
-		op.speechButton = Language("SpeechButton", options.transform, 0.4f, true);
-		op.textButton = Language("TextButton", options.transform, 0.6f, false);
+		foreach (GUI_Bar b in new[] { op.musicBar.GetComponent<GUI_Bar>(), sound }) b.stepWidth = 60;
+		op.activateSleep = Plate("CheckSleep", options.transform, 400, 360, 40, 40);
+		op.antialiasing = Plate("CheckAntialiasing", options.transform, 624, 360, 40, 40);
+		Add<GUI_CheckBoxButton>(op.activateSleep);
+		Add<GUI_CheckBoxButton>(op.antialiasing).optionIndex = 1;
+		foreach (var c in new[] { op.activateSleep, op.antialiasing })
+		{
+			Add<Plane_Button_Feedback>(c);
+			c.GetComponent<GUI_CheckBoxButton>().checkedTexture = Tex("checked");
+			c.GetComponent<GUI_CheckBoxButton>().uncheckedTexture = Tex("unchecked");
+		}
+		op.speechButton = Language("SpeechButton", options.transform, 400, true);
+		op.textButton = Language("TextButton", options.transform, 624, false);
 
 		var diary = Kept("PanelDiary");
 		diary.transform.position = new Vector3(12000, 0, 300);
@@ -241,17 +253,29 @@ public static partial class Scenes
 		Text("CreditsText", credits.transform, 0.5f, 0.5f, 24).GetComponent<GUIText>().text = "A host for the game's scripts";
 	}
 
+	/// <summary>A language button: a click turns to the next language of the speech or of the texts; its flag shows which.</summary>
 	static GameObject Language(string name, Transform parent, float x, bool speech)
 	{
-		var go = Pic(name, parent, x, 0.3f, 80, 50, 2);
+		var go = Plate(name, parent, x, 260, 80, 50);
 		var lb = Add<GUI_LocaTestButton>(go);
 		Add<Plane_Button_Feedback>(go);
 		lb.speech = speech;
-		lb.speechLanguages = 2; lb.textLanguages = 2;
-		lb.visualization = Go(name + "Flag", go.transform);
-		lb.visualization.AddComponent<MeshRenderer>();
+		lb.speechLanguages = lb.textLanguages = 2;
+		lb.visualization = Plate(name + "Flag", parent, x, 260, 60, 36, -1);
+		lb.visualization.GetComponent<Collider>().enabled = false;
 		lb.languageTexture = Texs("flag", 7);
 		lb.languageNotReadyTexture = Texs("flagNotReady", 7);
+		return go;
+	}
+
+	/// <summary>A plane of a panel in front of the interface camera: (x, y) its screen point while the panel shows, w x h pixels, z its depth.</summary>
+	static GameObject Plate(string name, Transform panel, float x, float y, float w, float h, float z = 0)
+	{
+		var go = Go(name, panel, UiLayer);
+		go.transform.localPosition = new Vector3(x - 512, y - 384, z);
+		go.transform.localScale = new Vector3(w, h, 1);
+		go.AddComponent<BoxCollider>().size = new Vector3(1, 1, 0.01f);
+		go.AddComponent<MeshRenderer>().material.mainTexture = Tex(name);
 		return go;
 	}
 

@@ -10,7 +10,10 @@ public static partial class Scenes
 		infos.isCloseUp = true;
 		infos.noInventar = true;
 		infos.Cam2D = infos.CamVG = cam;
-		Pic("MenuBackground", null, 0.5f, 0.5f, 1024, 768, 0);
+		var background = Go("MenuBackground", null, FloorLayer);
+		background.transform.position = new Vector3(0, 0, 100);
+		background.transform.localScale = new Vector3(1024, 768, 1);
+		background.AddComponent<MeshRenderer>().material.mainTexture = Tex("MenuBackground");
 
 		var buttons = Go("Buttons");
 		var back = Pic("MenuBack", null, 0.1f, 0.08f, 120, 48, 50);
