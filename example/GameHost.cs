@@ -155,8 +155,15 @@ public class GameHost
 		NativeVideoPlayer video = GameObject.Find("VideoManager")?.GetComponent<NativeVideoPlayer>();
 		if (video != null && video.isPlaying) lines.Add("video: " + video.video);
 		if (NativeFunctionsManager.OpenAlert != null) lines.Add("alert: " + NativeFunctionsManager.OpenAlert.title + " / " + NativeFunctionsManager.OpenAlert.message + " [" + string.Join(" | ", NativeFunctionsManager.OpenAlert.answers) + "]");
-		lines.Add("panels: " + string.Join(", ", PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy && o.transform.parent == null && o.name.StartsWith("Panel") && o.name != "PanelInventory" && Math.Abs(o.transform.position.x) < 1).Select(o => o.name)));
+		// an open panel, with the texts it shows (the diary's page)
+		var panels = PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy && o.transform.parent == null && o.name.StartsWith("Panel") && o.name != "PanelInventory" && Math.Abs(o.transform.position.x) < 1);
+		lines.Add("panels: " + string.Join(", ", panels.Select(o => o.name + string.Concat(Tree(o).Where(t => t.activeInHierarchy && t.GetComponent<GUIText>() != null && t.GetComponent<GUIText>().text.Trim() != "").Select(t => t.GetComponent<GUIText>()).Select(t => " | " + t.text.Replace("\n", " "))))));
 		return string.Join(Environment.NewLine, lines);
+	}
+
+	static System.Collections.Generic.IEnumerable<GameObject> Tree(GameObject go)
+	{
+		return new[] { go }.Concat(go.transform.Cast<Transform>().SelectMany(t => Tree(t.gameObject)));
 	}
 
 	static string RowName(string name) { name = name.TrimStart('!'); return int.TryParse(name, out int row) && Data.aObj != null && row < Data.aObj.GetLength(0) ? Data.aObj[row, 1] : name; }

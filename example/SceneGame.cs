@@ -112,6 +112,9 @@ public static partial class Scenes
 		inv.btnDiary = Pic("BtnDiary", bar, 0.88f, 0.0625f, 64, 64, 2);
 		inv.btnMenu = Pic("BtnMenu", bar, 0.95f, 0.0625f, 64, 64, 2);
 		inv.btnLoupe = Pic("BtnLoupe", bar, 0.81f, 0.0625f, 64, 64, 2);
+		Add<GUI_InterfaceButton>(inv.btnDiary).function = GUI_InterfaceButton.Function.Diary;
+		Add<GUI_InterfaceButton>(inv.btnMenu).function = GUI_InterfaceButton.Function.LoadSave;
+		Add<GUI_InterfaceButton>(inv.btnLoupe).function = GUI_InterfaceButton.Function.Highlights;
 		inv.btnPlayers = new GameObject[0];
 		inv.btnPlayersSide = new GameObject[0];
 		inv.KombiWithPlayerObjI = new int[0];
@@ -181,8 +184,8 @@ public static partial class Scenes
 	/// <summary>The menu and in-game panels; a panel is shown by moving it onto the screen and hidden by moving it 20000 away.</summary>
 	static void BuildPanels(MainGameScript mgs)
 	{
-		BuildLoadSave("PanelMLoadSave", false);
-		BuildLoadSave("PanelInGameLoadSave", true);
+		BuildLoadSave("PanelMLoadSave", "Menu", false);
+		BuildLoadSave("PanelInGameLoadSave", "InGame", true);
 
 		// the options: buttons drawn on planes, which the interface camera sees (Plane_Button_Feedback)
 		var options = Kept("PanelMOptions");
@@ -279,45 +282,62 @@ public static partial class Scenes
 		return go;
 	}
 
-	/// <summary>A load/save panel: the slots (shown when a save is there) and their empty twins, and the save/delete requester.</summary>
-	static void BuildLoadSave(string name, bool inGame)
+	/// <summary>A part of a flat GUI picture: at its position, offset (dx, dy) pixels by its inset.</summary>
+	static GameObject Part(string name, Transform parent, float dx, float dy, float w, float h, float z = 1)
 	{
-		var root = Kept(name);
+		var go = Pic(name, parent, 0, 0, w, h, z);
+		go.GetComponent<GUITexture>().pixelInset = new Rect(dx - w / 2, dy - h / 2, w, h);
+		return go;
+	}
+
+	static GameObject SlotButton(string name, Transform slot, float dx, float dy, SaveSlotButton.Function function, int index, MenuLoadSavePanel panel, SaveRequest request)
+	{
+		var go = Part(slot.name + name, slot, dx, dy, function == SaveSlotButton.Function.Delete ? 40 : 80, 30);
+		var b = Add<SaveSlotButton>(go);
+		b.function = function; b.slot = index; b.panel = panel; b.request = request;
+		return go;
+	}
+
+	/// <summary>A load/save panel: the slots (shown when a save is there) and their empty twins, and the save/delete requester.</summary>
+	static void BuildLoadSave(string panelName, string name, bool inGame)
+	{
+		var root = Kept(panelName);
 		root.transform.position = new Vector3(20000, 0, 300);
 		var panel = Add<MenuLoadSavePanel>(root);
 		panel.inGame = inGame;
 		Pic(name + "Background", root.transform, 0.5f, 0.5f, 800, 600, 1);
 		panel.slots = new GameObject[SaveSlots];
 		panel.emptySlots = new GameObject[SaveSlots];
+		var request = Go(name + "SaveRequest", root.transform, UiLayer);
+		var sr = Add<SaveRequest>(request);
 		for (int i = 0; i < SaveSlots; i++)
 		{
+			// a slot's parts share its position (its scale is flat) and are laid out by their insets and offsets
 			float y = 0.75f - i * 0.2f;
-			var slot = Go(name + "Slot" + i, root.transform, UiLayer);
+			var slot = Pic(name + "Slot" + i, root.transform, 0.5f, y, 500, 100, 2);
 			var ssf = Add<SaveSlotFunctions>(slot);
 			Clips(slot, "SaveSlotShake", "SaveSlotNormal");
-			Pic("SlotBackground", slot.transform, 0.5f, y, 500, 100, 2);
-			Text("Text", slot.transform, 0.5f, y + 0.03f, 18);
-			Text("Text2", slot.transform, 0.5f, y - 0.03f, 18);
-			Pic("Picturee", slot.transform, 0.3f, y, 96, 72, 3);
-			ssf.loadButton = Pic("LoadButton", slot.transform, 0.68f, y + 0.03f, 80, 30, 3);
-			ssf.saveButton = Pic("SaveButton", slot.transform, 0.68f, y - 0.03f, 80, 30, 3);
-			ssf.deleteButton = Pic("DeleteButton", slot.transform, 0.76f, y, 40, 40, 3);
+			Text("Text", slot.transform, 0, 0, 18).GetComponent<GUIText>().pixelOffset = new Vector2(0, 18);
+			Text("Text2", slot.transform, 0, 0, 18).GetComponent<GUIText>().pixelOffset = new Vector2(0, -18);
+			Part("Picturee", slot.transform, -190, 0, 96, 72);
+			ssf.loadButton = SlotButton("Load", slot.transform, 170, 20, SaveSlotButton.Function.Load, i, panel, sr);
+			ssf.saveButton = SlotButton("Save", slot.transform, 170, -20, SaveSlotButton.Function.Save, i, panel, sr);
+			ssf.deleteButton = SlotButton("Delete", slot.transform, 225, 0, SaveSlotButton.Function.Delete, i, panel, sr);
 			ssf.inGame = inGame;
 			if (!inGame) ssf.saveButton.SetActive(false);
 			panel.slots[i] = slot;
 			panel.emptySlots[i] = Pic(name + "EmptySlot" + i, root.transform, 0.5f, y, 500, 100, 2);
+			if (inGame) SlotButton("Save", panel.emptySlots[i].transform, 170, -20, SaveSlotButton.Function.Save, i, panel, sr);
 		}
 
 		// the requester that confirms a save into or a delete of a slot (a child: Delete refreshes its parent panel)
-		var request = Go(name + "SaveRequest", root.transform, UiLayer);
 		Pic("RequestBackground", request.transform, 0.5f, 0.5f, 400, 200, 30);
-		var sr = Add<SaveRequest>(request);
 		sr.MGS = Find("Main").GetComponent<MainGameScript>();
-		sr.plane = Pic(name + "RequestPlane", gui, 0.5f, 0.5f, 1024, 768, 25);
+		sr.plane = Pic(name + "RequestPlane", gui, 0.5f, 0.5f, 1024, 768, 215);
 		sr.saveRequest = request;
-		sr.saveButton = Pic(name + "RequestSaveButton", request.transform, 0.42f, 0.45f, 120, 40, 31);
-		sr.deleteButton = Pic(name + "RequestDeleteButton", request.transform, 0.42f, 0.45f, 120, 40, 31);
-		sr.cancelButton = Pic(name + "RequestCancelButton", request.transform, 0.58f, 0.45f, 120, 40, 31);
+		sr.saveButton = Pic(name + "RequestSave", request.transform, 0.42f, 0.45f, 120, 40, 31);
+		sr.deleteButton = Pic(name + "RequestDelete", request.transform, 0.42f, 0.45f, 120, 40, 31);
+		sr.cancelButton = Pic(name + "RequestCancel", request.transform, 0.58f, 0.45f, 120, 40, 31);
 		var saving = Pic(name + "SavingMessage", gui, 0.5f, 0.5f, 300, 60, 31);
 		var save = Add<RequestSaveButton>(sr.saveButton);
 		save.requester = request; save.savingMessage = saving;

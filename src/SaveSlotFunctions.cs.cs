@@ -70,6 +70,8 @@ public class SaveSlotFunctions : MonoBehaviour {
 	
 	public virtual void OnMouseUp() {
 		Data.clickRecognized = false;
+		// a click on the slot offers its delete button, which Init hides
+		deleteButton.SetActive(true);
 	}
 	
 	public virtual void Main() {
