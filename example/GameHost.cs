@@ -55,7 +55,7 @@ public class GameHost
 	/// An active object by its name, or by the screenplay name of a row: Loading renames table
 	/// objects to their row, and inventory and dialog icons are named "!" and the row.
 	/// </summary>
-	static GameObject Named(string name)
+	public static GameObject Named(string name)
 	{
 		GameObject go = GameObject.Find(name);
 		for (int row = 0; go == null && Data.aObj != null && row < Data.aObj.GetLength(0); row++)
