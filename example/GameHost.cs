@@ -150,6 +150,7 @@ public class GameHost
 		}
 		if (mgs != null && OnScreen(mgs.mainText)) lines.Add("text: " + mgs.mainText.GetComponent<GUIText>().text + (OnScreen(mgs.nameText) ? "  (" + mgs.nameText.GetComponent<GUIText>().text + ")" : ""));
 		if (mgs != null && mgs.tooltipText.activeInHierarchy && mgs.tooltipText.GetComponent<GUIText>().text != "") lines.Add("tooltip: " + mgs.tooltipText.GetComponent<GUIText>().text);
+		if (Data.curIndexOnMouse != -1) lines.Add("holding: " + RowName(Data.curIndexOnMouse.ToString()));
 		GameObject bar = GameObject.Find("PanelInventory");
 		if (bar != null) lines.Add("inventory: " + string.Join(", ", bar.transform.Cast<Transform>().Where(t => t.name.StartsWith("!") && t.name != "!slot").Select(t => RowName(t.name.Substring(1)))));
 		NativeVideoPlayer video = GameObject.Find("VideoManager")?.GetComponent<NativeVideoPlayer>();
