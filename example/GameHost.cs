@@ -100,8 +100,10 @@ public class GameHost
 		Frames(1);
 	}
 
+	/// <summary>A tap; the pointer follows the finger, as the engine's mouse emulation on a touch screen does.</summary>
 	public void Touch(Vector3 screen)
 	{
+		Point(screen);
 		Input.SetTouches(new UnityEngine.Touch { position = screen, phase = TouchPhase.Began });
 		Frames(1);
 		Input.SetTouches(new UnityEngine.Touch { position = screen, phase = TouchPhase.Ended });
@@ -138,7 +140,7 @@ public class GameHost
 	{
 		var lines = new System.Collections.Generic.List<string> { "scene: " + Application.loadedLevelName + (Data.menu ? " (menu)" : "") };
 		var shown = PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy && o.layer != 2 && OnScreen(o)).ToList();
-		lines.Add("buttons: " + string.Join(", ", shown.Where(o => o.GetComponents(typeof(MonoBehaviour)).Any(c => c.GetType().GetMethod("OnMouseUp") != null)).Select(o => RowName(o.name))));
+		lines.Add("buttons: " + string.Join(", ", shown.Where(o => o.GetComponent<GUI_Button_Feedback>() != null || o.GetComponents(typeof(MonoBehaviour)).Any(c => c.GetType().GetMethod("OnMouseUp") != null)).Select(o => RowName(o.name))));
 		var objects = Data.aSceneObj.Cast<GameObject>().Where(o => o && o != Data.MGS.Player).ToList();
 		if (objects.Count > 0) lines.Add("objects: " + string.Join(", ", objects.Select(o => RowName(o.name) + (o.GetComponent<Renderer>().enabled ? "" : " (hidden)") + (o.GetComponent<Collider>().enabled ? "" : " (not clickable)"))));
 		MainGameScript mgs = Data.MGS;
