@@ -85,7 +85,8 @@ namespace UnityEngine
 					if (r is IEnumerator e) StartCoroutine(mb, e);
 				}
 			SendMouseEvents();
-			foreach (var mb in Behaviours().ToList())
+			// as in the engine, a script switched on during this pass gets its first Update in the next frame
+			foreach (var mb in Behaviours().Where(b => b.enabled && b.gameObject.activeInHierarchy).ToList())
 				if (Alive(mb) && mb.enabled && mb.started && mb.gameObject.activeInHierarchy) Send(mb, "Update", null);
 			foreach (var e in Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<IEngineUpdate>()).ToList())
 				e.EngineUpdate(Time.deltaTime);
