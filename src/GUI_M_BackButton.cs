@@ -103,6 +103,7 @@ public class GUI_M_BackButton : MonoBehaviour {
 					GameObject.Find("PanelCinema").GetComponent<CinemaPanel>().Hide();
 					GameObject.Find("PanelMOptions").GetComponent<MenuOptionsPanel>().Hide();
 					GameObject.Find("PanelMLoadSave").GetComponent<MenuLoadSavePanel>().Hide();
+					GameObject.Find("PanelCredits").GetComponent<CreditsPanel>().Hide();
 					
 					buttons.SetActive(true);
 					this.gameObject.SetActive(false);

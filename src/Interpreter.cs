@@ -479,6 +479,8 @@ public class Interpreter : MonoBehaviour
 	public virtual void Timer(string para)
 	{
 		string[] args = Args(para);
+		// a row's timer that runs already (one a save brought back, before its room's action ran) keeps its time
+		foreach (object name in Data.timerName) if ((string)name == args[0]) return;
 		Data.timerName.Push(args[0]);
 		Data.timer.Push(float.Parse(args[1], CultureInfo.InvariantCulture).ToString());
 		Data.timersActive = true;

@@ -792,7 +792,7 @@ public class MainGameScript : MonoBehaviour
 					setCursor(8, true);
 					
 					// During cutscenes a right click or tap skips the current step in this order:
-					// pause the video, release a wait-for-click, or end timer2 early.
+					// pause the video (or continue a paused one), release a wait-for-click, or end timer2 early.
 					if(rightClick || click && TabletTouchControl)
 					{
 						if(!GUIClicked) 
@@ -801,6 +801,7 @@ public class MainGameScript : MonoBehaviour
 							rightClick = false;
 							click = false;
 							if (videoPlaying) PauseVideo();
+							else if (videoIsPaused) continueVideo();
 				            else if(interpreter.waitForMouseUp)
 				            {
 				                interpreter.waitForMouseUp = false;

@@ -68,6 +68,8 @@ public class SaveRequest : MonoBehaviour {
 			((MainGameScript) MGS.GetComponent(typeof(MainGameScript))).GoToMainMenu();
 		}
 		gameObject.SetActive (false);
+		// the game goes on: its load/save panel closes (Show lists the new save next time)
+		((MenuLoadSavePanel) transform.parent.GetComponent(typeof(MenuLoadSavePanel))).Hide();
 		// The code resets the menu flag and play mode after the wantsToMenu branch as well.
 		Data.menu = false ;
 		MGS.playMode = true ;
