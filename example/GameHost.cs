@@ -112,6 +112,12 @@ public class GameHost
 		Frames(1);
 	}
 
+	/// <summary>The player leaves the program without quitting it (the input ends): as the engine does when the application is paused, the active scripts get OnApplicationPause(true).</summary>
+	public void Leave()
+	{
+		foreach (GameObject go in PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy).ToList()) go.SendMessage("OnApplicationPause", true);
+	}
+
 	/// <summary>Runs one typed line; answers false for a line it does not know.</summary>
 	public bool Command(string line)
 	{
@@ -156,7 +162,7 @@ public class GameHost
 		GameObject bar = GameObject.Find("PanelInventory");
 		if (bar != null) lines.Add("inventory: " + string.Join(", ", bar.transform.Cast<Transform>().Where(t => t.name.StartsWith("!") && t.name != "!slot").Select(t => RowName(t.name.Substring(1)))));
 		NativeVideoPlayer video = GameObject.Find("VideoManager")?.GetComponent<NativeVideoPlayer>();
-		if (video != null && video.isPlaying) lines.Add("video: " + video.video);
+		if (video != null && video.video != null) lines.Add("video: " + video.video + (video.isPlaying ? "" : " (paused)"));
 		if (NativeFunctionsManager.OpenAlert != null) lines.Add("alert: " + NativeFunctionsManager.OpenAlert.title + " / " + NativeFunctionsManager.OpenAlert.message + " [" + string.Join(" | ", NativeFunctionsManager.OpenAlert.answers) + "]");
 		// an open panel, with the texts it shows (the diary's page)
 		var panels = PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy && o.transform.parent == null && o.name.StartsWith("Panel") && o.name != "PanelInventory" && Math.Abs(o.transform.position.x) < 1);

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The start: boots the game and plays the lines read from standard input as input, e.g.
 /// <c>dotnet run --project example &lt; example/play.txt</c>. The save folder may be given as the
-/// first argument (default: ./savedata).
+/// first argument (default: ./savedata). When the input ends without a quit, the player leaves the program (an autosave in game).
 /// </summary>
 public static class Program
 {
@@ -19,6 +19,7 @@ public static class Program
 			Console.WriteLine("> " + line);
 			if (!host.Command(line)) Console.WriteLine("unknown command: " + line);
 		}
+		if (!PlayerLoop.QuitRequested) host.Leave();
 		return 0;
 	}
 }

@@ -134,7 +134,7 @@ public static partial class Scenes
 
 		BuildPanels(mgs);
 
-		// the quit requester of the back key: quit, back, and (in game) to the menu with or without saving
+		// the quit requester of the back key: quit and back
 		var plane = Pic("QuitPlane", gui, 0.5f, 0.5f, 1024, 768, 20);
 		var quit = Go("QuitRequester", gui);
 		back.requester = quit; back.plane = plane;
@@ -143,9 +143,11 @@ public static partial class Scenes
 		quitApp.requester = quit; quitApp.plane = plane;
 		var backBtn = Add<RequestBackButton>(Pic("RequestBackButton", quit.transform, 0.5f, 0.4f, 200, 40, 22));
 		backBtn.requester = quit; backBtn.plane = plane;
-		var saveQuit = Add<RequestSaveOnQuit>(Pic("RequestSaveOnQuit", quit.transform, 0.5f, 0.53f, 200, 40, 22));
-		saveQuit.requester = quit; saveQuit.plane = plane; saveQuit.saveLocationRequester = Find("PanelInGameLoadSave");
-		var noSave = Add<RequestNoSaveOnQuit>(Pic("RequestNoSaveOnQuit", quit.transform, 0.5f, 0.46f, 200, 40, 22));
+		// the in-game load/save panel leaves for the menu: after a save into one of its slots (it is the save location), or without one
+		var inGame = Find("PanelInGameLoadSave");
+		var saveQuit = Add<RequestSaveOnQuit>(Pic("RequestSaveOnQuit", inGame.transform, 0.35f, 0.18f, 200, 40, 2));
+		saveQuit.requester = quit; saveQuit.plane = plane; saveQuit.saveLocationRequester = inGame;
+		var noSave = Add<RequestNoSaveOnQuit>(Pic("RequestNoSaveOnQuit", inGame.transform, 0.65f, 0.18f, 200, 40, 2));
 		noSave.requester = quit; noSave.plane = plane;
 		foreach (var b in new GameObject[] { quitApp.gameObject, backBtn.gameObject, saveQuit.gameObject, noSave.gameObject }) Add<GUI_Button_Feedback>(b);
 		quit.SetActive(false);
