@@ -118,8 +118,9 @@ public class Interpreter : MonoBehaviour
 			RunOrder(order);
 			// a scene change ends the action; Loading ends the cutscene
 			if (inLoadScene) return;
-			// more orders behind a waiting one: the player keeps no control in between
-			if (Waiting() && orders.Count > 0) cutscene = true;
+			// more orders behind a waiting one, or a wait during the player's interaction clip (whose
+			// end leaves the hand-back to the interpreter): the player keeps no control in between
+			if (Waiting() && (orders.Count > 0 || playerAnimation)) cutscene = true;
 		}
 		if (orders.Count == 0 && !Waiting())
 		{

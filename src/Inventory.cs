@@ -509,6 +509,7 @@ using UnityScript.Lang;
 	public virtual void  DeleteInv()
 	{
 		aInv = new Array();
+		aInvOwner = new Array();
 	}
 	/// <summary>
 	/// Counts only the items owned by the current player. All scroll values are measured against
