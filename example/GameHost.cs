@@ -130,6 +130,7 @@ public class GameHost
 			case "wait": Wait(float.Parse(arg, CultureInfo.InvariantCulture)); return true;
 			case "frames": Frames(int.Parse(arg, CultureInfo.InvariantCulture)); return true;
 			case "state": Console.WriteLine(State()); return true;
+			case "inventory": Scenes.InventoryStyle(arg); Frames(1); return true;
 			case "answer": NativeFunctionsManager.Answer(int.Parse(arg, CultureInfo.InvariantCulture)); Frames(1); return true;
 			default: return false;
 		}
@@ -150,11 +151,15 @@ public class GameHost
 			var near = PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy && o.name.StartsWith("p") && !o.GetComponents(typeof(Component)).Skip(1).Any()).OrderBy(o => Vector3.Distance(o.transform.position, p)).FirstOrDefault();
 			lines.Add(string.Format(CultureInfo.InvariantCulture, "player: {0} at ({1:0.##}, {2:0.##}){3}", RowName(mgs.Player.name), p.x, p.z, near != null && Vector3.Distance(near.transform.position, p) < 0.5f ? " at " + near.name : ""));
 		}
+		AudioSource steps = mgs != null && mgs.Player ? mgs.Player.GetComponent<WalkSoundPlayer>()?.GetComponent<AudioSource>() : null;
+		if (steps != null && steps.isPlaying) lines.Add("footsteps: " + steps.clip.name);
 		if (mgs != null && OnScreen(mgs.mainText)) lines.Add("text: " + mgs.mainText.GetComponent<GUIText>().text + (OnScreen(mgs.nameText) ? "  (" + mgs.nameText.GetComponent<GUIText>().text + ")" : ""));
-		if (mgs != null && mgs.tooltipText.activeInHierarchy && mgs.tooltipText.GetComponent<GUIText>().text != "") lines.Add("tooltip: " + mgs.tooltipText.GetComponent<GUIText>().text);
+		if (mgs != null && OnScreen(mgs.tooltipText) && mgs.tooltipText.GetComponent<GUIText>().text != "") lines.Add("tooltip: " + mgs.tooltipText.GetComponent<GUIText>().text);
+		if (mgs != null && mgs.GuiCursor != null && mgs.GuiCursor.activeInHierarchy) lines.Add("cursor: " + mgs.GuiCursor.GetComponent<GUITexture>().texture.name);
 		if (Data.curIndexOnMouse != -1) lines.Add("holding: " + RowName(Data.curIndexOnMouse.ToString()));
 		GameObject bar = GameObject.Find("PanelInventory");
-		if (bar != null) lines.Add("inventory: " + string.Join(", ", bar.transform.Cast<Transform>().Where(t => t.name.StartsWith("!") && t.name != "!slot").Select(t => RowName(t.name.Substring(1)))));
+		LargeInventory large = bar != null ? bar.GetComponent<Inventory>().largeInventory : null;
+		if (bar != null) lines.Add("inventory: " + string.Join(", ", (large ? large.panel.transform : bar.transform).Cast<Transform>().Where(t => t.name.StartsWith("!") && t.name != "!slot").Select(t => RowName(t.name.Substring(1)))));
 		NativeVideoPlayer video = GameObject.Find("VideoManager")?.GetComponent<NativeVideoPlayer>();
 		if (video != null && video.isPlaying) lines.Add("video: " + video.video);
 		if (NativeFunctionsManager.OpenAlert != null) lines.Add("alert: " + NativeFunctionsManager.OpenAlert.title + " / " + NativeFunctionsManager.OpenAlert.message + " [" + string.Join(" | ", NativeFunctionsManager.OpenAlert.answers) + "]");

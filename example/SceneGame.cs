@@ -27,6 +27,7 @@ public static partial class Scenes
 		mgs.PCNames = new[] { "Hero" };
 		mgs.GameProgressArrayLength = 4;
 		mgs.InvAlwaysVisible = true;
+		mgs.TooltipOnTop = true;
 		mgs.whiteTreshhold = 0.1f;
 		mgs.layer3DObjects = 1 << ThreeDLayer;
 		mgs.walkMeshLayer = 1 << WalkLayer;
@@ -59,8 +60,9 @@ public static partial class Scenes
 		var tooltip = Kept("TooltipPanel");
 		mgs.tooltipPanel = tooltip;
 		Add<GUI_ScaleAndPosition_Advanced>(tooltip);
-		mgs.tooltipText = Text("TooltipText", tooltip.transform, 0.5f, 0.96f, 20, TextAnchor.LowerCenter, IgnoreRaycast);
-		mgs.tooltipText.GetComponent<GUIText>().pixelOffset = new Vector2(0, 24);
+		// on top (TooltipOnTop): the text hangs from the top edge
+		mgs.tooltipText = Text("TooltipText", tooltip.transform, 0.5f, 1f, 20, TextAnchor.UpperCenter, IgnoreRaycast);
+		mgs.tooltipText.GetComponent<GUIText>().pixelOffset = new Vector2(0, -6);
 		mgs.bgLeftGuiTex = Pic("TooltipLeft", tooltip.transform, 0.5f, -30, 16, 32, 4, IgnoreRaycast);
 		mgs.bgMiddleGuiTex = Pic("TooltipMiddle", tooltip.transform, 0.5f, -30, 16, 32, 4, IgnoreRaycast);
 		mgs.bgRightGuiTex = Pic("TooltipRight", tooltip.transform, 0.5f, -30, 16, 32, 4, IgnoreRaycast);
@@ -109,6 +111,9 @@ public static partial class Scenes
 		inv.btnScrollLeft.GetComponent<GUITexture>().pixelInset = new Rect(110, 16, 32, 64);
 		inv.btnScrollLeftTwo.GetComponent<GUITexture>().pixelInset = new Rect(74, 16, 32, 64);
 		foreach (var b in new[] { inv.btnScrollLeft, inv.btnScrollLeftTwo, inv.btnScrollRight, inv.btnScrollRightTwo }) Add<GUI_ScrollButton_Functions>(b);
+		// the outer ones ("Two") scroll a page
+		inv.btnScrollLeft.GetComponent<GUI_ScrollButton_Functions>().scrollValue = inv.btnScrollLeftTwo.GetComponent<GUI_ScrollButton_Functions>().scrollValue = -1;
+		inv.btnScrollLeftTwo.GetComponent<GUI_ScrollButton_Functions>().page = inv.btnScrollRightTwo.GetComponent<GUI_ScrollButton_Functions>().page = true;
 		inv.btnDiary = Pic("BtnDiary", bar, 0.88f, 0.0625f, 64, 64, 2);
 		inv.btnMenu = Pic("BtnMenu", bar, 0.95f, 0.0625f, 64, 64, 2);
 		inv.btnLoupe = Pic("BtnLoupe", bar, 0.81f, 0.0625f, 64, 64, 2);
@@ -121,6 +126,32 @@ public static partial class Scenes
 		inv.scrollSound = new AudioClip("scroll", 0.2f);
 		inv.scrollPageSound = new AudioClip("scrollPage", 0.2f);
 		inv.addSound = new AudioClip("add", 0.2f);
+		mgs.InventoryPopUpHeight = 48;
+
+		// the inventory button opens the bar (style "button"; its twin in the bar closes it) or the
+		// large inventory; both show only in those styles (InventoryStyle)
+		var invButton = Pic("InvButton", gui, 0.03f, 0.0625f, 48, 48, 2);
+		Add<ShowInvButton_Functions>(invButton);
+		Add<ShowInvButton_Functions>(Pic("InvCloseButton", bar, 0.03f, 0.0625f, 48, 48, 2.5f)).close = true;
+		// the large inventory: the items in a grid over the room; the pointer on the band above it closes it
+		large = Add<LargeInventory>(Go("LargeInventory", gui));
+		large.inventoryData = inv;
+		large.invButton = invButton;
+		large.panel = Go("LargeInventoryPanel", gui);
+		large.invAreaPanel = Pic("LargeInventoryArea", large.panel.transform, 0.5f, 0.5f, 800, 460, 1);
+		large.closePanel = Pic("LargeInventoryClose", gui, 0.5f, 0.94f, 1024, 92, 0.8f);
+		Add<LargeInventoryPanel>(large.invAreaPanel);
+		Add<LargeInventoryPanel>(large.closePanel);
+		large.preSlotInv = inv.preSlotInv;
+		large.preIconInv = inv.preIconInv;
+		large.startPosition = new Vector3(0.2f, 0.66f, 0);
+		large.xOffset = 0.12f;
+		large.yOffset = 0.16f;
+		large.xMax = 6;
+		invButton.SetActive(false);
+		bar.Find("InvCloseButton").gameObject.SetActive(false);
+		// it wakes with the style "large"
+		large.gameObject.SetActive(false);
 
 		// the dialog bar: options are built from the same slot and icon prefabs
 		var dlg = Bar("DlgPanel", gui, 0, -1, 1024, 96, 1.5f);
@@ -167,6 +198,29 @@ public static partial class Scenes
 		int floors = System.Enum.GetValues(typeof(walkSoundTypes)).Length;
 		steps._soundSets = new[] { new SoundSet { name = "Human", walkSounds = Sounds("step", floors), runSounds = Sounds("run", floors), stopSounds = Sounds("stop", floors) } };
 		Add<ShadowManager>(Kept("ShadowManager"));
+	}
+
+	static LargeInventory large;
+
+	/// <summary>
+	/// The inventory as the inspector sets it up: "bar" always shown (the default), "popup" shown
+	/// while the pointer is at the bottom, "button" opened by the inventory button and closed by its
+	/// twin in the bar, "large" the large inventory, opened by the inventory button.
+	/// </summary>
+	public static void InventoryStyle(string style)
+	{
+		MainGameScript mgs = Data.MGS;
+		Inventory inv = mgs.inventory;
+		inv.ClearInv();
+		mgs.InvAlwaysVisible = style == "bar";
+		mgs.showInvButton = style == "button";
+		large.gameObject.SetActive(style == "large");
+		inv.largeInventory = style == "large" ? large : null;
+		large.invButton.SetActive(style == "button" || style == "large");
+		inv.transform.Find("InvCloseButton").gameObject.SetActive(style == "button");
+		if (style == "bar") mgs.showInventory();
+		else mgs.hideInventory();
+		inv.SetInv();
 	}
 
 	static AudioClip[] Sounds(string name, int n) { var a = new AudioClip[n]; for (int i = 0; i < n; i++) a[i] = new AudioClip(name + i, 0.4f); return a; }

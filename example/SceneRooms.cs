@@ -18,7 +18,7 @@ public static partial class Scenes
 		PlayerLoop.RegisterScene("Office", () => Room(
 			new[] { ("Desk", FloorLayer, 300f, 300f, 260f, 120f), ("Key", OverlayLayer, 330f, 372f, 60f, 24f), ("Picture", FloorLayer, 520f, 600f, 160f, 120f),
 				("Lamp", FloorLayer, 150f, 560f, 60f, 150f), ("DoorToHall", FloorLayer, 880f, 420f, 140f, 300f) },
-			("p1", 512f, 300f), ("p2", 800f, 330f), ("l2", 880f, 420f), ("p3", 300f, 230f), ("l3", 300f, 300f), ("l4", 520f, 600f)));
+			("p1", 512f, 300f), ("p2", 800f, 330f), ("l2", 880f, 420f), ("p3", 300f, 230f), ("l3", 300f, 300f), ("l4", 520f, 600f)).walkSoundType = walkSoundTypes.Wood);
 		PlayerLoop.RegisterScene("Hall", () => Room(
 			new[] { ("DoorToOffice", FloorLayer, 120f, 420f, 140f, 300f), ("Butler", FloorLayer, 600f, 380f, 100f, 260f),
 				("Cabinet", FloorLayer, 800f, 350f, 140f, 220f), ("Chest", FloorLayer, 400f, 200f, 200f, 100f) },
@@ -30,7 +30,7 @@ public static partial class Scenes
 	/// <summary>The floor point under a screen point: Cam3D looks straight down on it, 1.25 cm a pixel.</summary>
 	static Vector3 Floor(float x, float y) { return new Vector3((x - 512) * 1.25f, 0, 400 + (y - 416) * 1.25f); }
 
-	static void Room((string name, int layer, float x, float y, float w, float h)[] things, params (string name, float x, float y)[] points)
+	static SceneInfos Room((string name, int layer, float x, float y, float w, float h)[] things, params (string name, float x, float y)[] points)
 	{
 		var cam3D = Cam("cam0", null, new Vector3(0, 1000, 400), 0, 1 | 1 << WalkLayer | 1 << ThreeDLayer);
 		cam3D.transform.eulerAngles = new Vector3(90, 0, 0);
@@ -64,6 +64,7 @@ public static partial class Scenes
 		}
 		infos.DefaultWayPoint = Find("p1");
 		infos.walkMeshCenter = Find("p1");
+		return infos;
 	}
 
 	/// <summary>A flat picture with its collider, clickable where its (blank, opaque) texture is.</summary>
