@@ -142,6 +142,8 @@ public static partial class Scenes
 		large.closePanel = Pic("LargeInventoryClose", gui, 0.5f, 0.94f, 1024, 92, 0.8f);
 		Add<LargeInventoryPanel>(large.invAreaPanel);
 		Add<LargeInventoryPanel>(large.closePanel);
+		large.panel.SetActive(false);
+		large.closePanel.SetActive(false);
 		large.preSlotInv = inv.preSlotInv;
 		large.preIconInv = inv.preIconInv;
 		large.startPosition = new Vector3(0.2f, 0.66f, 0);
