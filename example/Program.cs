@@ -17,7 +17,9 @@ public static class Program
 		while (!PlayerLoop.QuitRequested && (line = Console.In.ReadLine()) != null)
 		{
 			Console.WriteLine("> " + line);
-			if (!host.Command(line)) Console.WriteLine("unknown command: " + line);
+			// a name that is not on the screen is reported, and the game goes on
+			try { if (!host.Command(line)) Console.WriteLine("unknown command: " + line); }
+			catch (ArgumentException e) { Console.WriteLine(e.Message); }
 		}
 		return 0;
 	}
