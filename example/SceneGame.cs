@@ -238,6 +238,8 @@ public static partial class Scenes
 		dp.buttonForward = Pic("DiaryForward", diary.transform, 0.9f, 0.15f, 48, 48, 2);
 		dp.buttonBackWide = Pic("DiaryBackWide", diary.transform, 0.1f, 0.15f, 48, 48, 2);
 		dp.buttonForwardWide = Pic("DiaryForwardWide", diary.transform, 1f, 0.15f, 48, 48, 2);
+		foreach (var b in new[] { dp.buttonBack, dp.buttonBackWide }) Add<GUI_InterfaceButton>(b).function = GUI_InterfaceButton.Function.DiaryBack;
+		foreach (var b in new[] { dp.buttonForward, dp.buttonForwardWide }) Add<GUI_InterfaceButton>(b).function = GUI_InterfaceButton.Function.DiaryForward;
 		dp.switchButtons = new GameObject[0];
 		dp.diaryCount = 1;
 		dp.diaryss = new[] { new Diary { buttonsToActivate = new GameObject[0], headline = "" } };

@@ -244,5 +244,8 @@ public static class Data
 			return;
 		}
 		aText = texts.text.Replace("\r", string.Empty).Split('\n');
+		// the diary's headlines are texts of the table too
+		GameObject diary = GameObject.Find("PanelDiary");
+		if (diary) diary.GetComponent<MenuDiaryPanel>().ReloadHeadlines();
 	}
 }

@@ -3,12 +3,12 @@ using UnityEngine;
 /// <summary>
 /// A button of the inventory bar (Inventory.btnDiary, btnMenu, btnLoupe): a click opens the diary
 /// ("PanelDiary") or the in-game load/save panel ("PanelInGameLoadSave"), or closes the one that is
-/// open, or shows the hotspot highlights.
+/// open, or shows the hotspot highlights; the diary's page buttons turn its pages.
 /// </summary>
 [System.Serializable]
 public class GUI_InterfaceButton : MonoBehaviour
 {
-	public enum Function { Diary, LoadSave, Highlights }
+	public enum Function { Diary, LoadSave, Highlights, DiaryBack, DiaryForward }
 
 	public Function function;
 
@@ -21,6 +21,8 @@ public class GUI_InterfaceButton : MonoBehaviour
 			MenuDiaryPanel diary = (MenuDiaryPanel)GameObject.Find("PanelDiary").GetComponent(typeof(MenuDiaryPanel));
 			if (diary.isActive) diary.Hide();
 			else diary.Show();
+			// the room takes no clicks while the diary is open
+			Data.MGS.playMode = !diary.isActive;
 		}
 		else if (function == Function.LoadSave)
 		{
@@ -32,6 +34,7 @@ public class GUI_InterfaceButton : MonoBehaviour
 			if (Data.menu) panel.Show();
 			else panel.Hide();
 		}
-		else Data.highlightManager.SetHighlights();
+		else if (function == Function.Highlights) Data.highlightManager.SetHighlights();
+		else ((MenuDiaryPanel)GameObject.Find("PanelDiary").GetComponent(typeof(MenuDiaryPanel))).Scroll(function == Function.DiaryBack);
 	}
 }

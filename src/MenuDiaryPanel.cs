@@ -539,6 +539,7 @@ public class MenuDiaryPanel : MonoBehaviour
             num++;
         }
         this.pageDisplay.text = (this.Pointers[diary] + 1) + " / " + this.numberOfPages;
+        this.SetButtons();
     }
 
     public virtual void Scroll(bool Back)
