@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The story parts through the host of example/: dialogs, the diary, timers, the lock, scene
+// effects, characters, touch, the rating prompt and the cloud.
+public class StoryTests
+{
+	static GameHost host;
+
+	/// <summary>A fresh game started from the menu: NewGame into the office, or the chapter button into the hall.</summary>
+	static void Play(string button)
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "storytests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		File.WriteAllText(Path.Combine(folder, "playerprefs.txt"), "GameProgress\t0100\n");
+		Data.firstMenuLoad = true;
+		Data.wantsToMenu = Data.cinema = Data.setPlayerPosition = Data.blockMenuInput = Data.timersActive = false;
+		Data.timer.Clear();
+		Data.timerName.Clear();
+		host = new GameHost(folder);
+		host.Start();
+		host.Wait(1);
+		Do("click " + button, 1);
+	}
+
+	static void Do(string line, float seconds = 0)
+	{
+		host.Command(line);
+		if (seconds > 0) host.Wait(seconds);
+	}
+
+	static string State() { return GameHost.State(); }
+
+	[Fact]
+	public void ADialogOffersTheOptionsOfColumn3RunsTheChosenOneAndEndDialogRemovesThem()
+	{
+		Play("Chapter2");
+		Do("click Butler", 3);
+		Assert.Contains("buttons: DlgHouse, DlgKey, DlgBye", State());
+
+		Do("click DlgKey", 0.5f);
+		Assert.Contains("text: " + Data.aText[29], State());
+		host.Wait(6);
+		// the option asked once is no longer offered: EndDialog();StartDialog() offers the rest
+		Assert.Equal("false", Data.aObj[35, 3]);
+		Assert.Contains("DlgHouse, DlgBye", State());
+		Assert.Throws<ArgumentException>(() => host.Command("click DlgKey"));
+
+		Do("click DlgBye", 6);
+		Assert.DoesNotContain("Dlg", State());
+		Assert.False(Data.MGS.inDialogState);
+		Assert.True(Data.MGS.playMode);
+	}
+
+	[Fact]
+	public void DiaryEntriesAddedByOrdersShowUnderTheHeadlinePageByPageWithTheButtonsAndBySwiping()
+	{
+		Play("NewGame");
+		Do("rclick Desk", 8);
+		// the letter's look adds the second entry
+		Data.MGS.interpreter.SetAction(32, 11);
+		host.Wait(3);
+
+		Do("click BtnDiary");
+		string state = State();
+		Assert.Contains("panels: PanelDiary | <color=black><b><size=30>" + Data.aText[37], state);
+		Assert.Contains(" | " + Data.aText[36] + " | 1 / 2", state);
+		Assert.Contains("DiaryForward", state);
+		Assert.DoesNotContain("DiaryBack", state);
+
+		Do("click DiaryForward");
+		Assert.Contains(Data.aText[39], State());
+		Assert.Contains("2 / 2", State());
+		Do("drag DiaryBack DiaryBackground");
+		Assert.Contains("1 / 2", State());
+		Do("drag DiaryForward DiaryBackground");
+		Assert.Contains("2 / 2", State());
+		// the room took none of these clicks
+		Assert.Contains("at p3", State());
+
+		Do("click BtnDiary");
+		Assert.EndsWith("panels: ", State());
+		Assert.True(Data.MGS.playMode);
+	}
+}
