@@ -85,4 +85,51 @@ public class StoryTests
 		Assert.EndsWith("panels: ", State());
 		Assert.True(Data.MGS.playMode);
 	}
+
+	[Fact]
+	public void AScreenplayTimerRunsItsRowsUseActionWhenItExpiresAndIsKeptInASave()
+	{
+		Play("Chapter2");
+		// the butler's goodbye sets the timer of his call, 8 s
+		Data.MGS.interpreter.SetAction(36, 13);
+		Do("hover Cabinet", 3);
+		Assert.Equal(new object[] { "37" }, Data.timerName.Cast<object>());
+		Data.SaveFromSlot(0);
+
+		host.Wait(7.5f);
+		Assert.Contains("text: " + Data.aText[33], State());
+		host.Wait(3);
+		Assert.Equal(0, Data.timer.length);
+
+		// the save brings the timer back with the time it had left
+		Data.MGS.LoadFromSlot(0);
+		host.Wait(1);
+		Assert.Equal(new object[] { "37" }, Data.timerName.Cast<object>());
+		Do("hover Cabinet", 5);
+		Assert.DoesNotContain("text:", State());
+		host.Wait(1.5f);
+		Assert.Contains("text: " + Data.aText[33], State());
+	}
+
+	[Fact]
+	public void TheLockLaysOutItsTilesMovesADraggedTileOnlyIntoTheFreeSlotAndTheWinningLayoutRunsTheWinRow()
+	{
+		Play("Chapter2");
+		Do("click Chest", 8);
+		Assert.Equal("LockCloseUp", Application.loadedLevelName);
+		// SetLock laid out the tiles from the state row: tile 20 ("Tile3") on slot 3, the hidden tile 17 on slot 0
+		Assert.Equal(new Vector3(6375, -4615, -200), GameHost.Named("Tile3").transform.localPosition);
+
+		// toward slot 6, which holds a tile: nothing moves
+		Do("drag Tile3 Tile6", 1);
+		Assert.Equal("17#18#19#20#21#22#23#24", Data.aObj[38, 3]);
+
+		// toward the free slot 0: the tile moves there, the layout is stored, and it wins
+		Do("drag Tile3 Tile0", 1.5f);
+		Assert.Equal("20#18#19#17#21#22#23#24", Data.aObj[38, 3]);
+		Assert.Equal(new Vector3(5110, -1565, -200), GameHost.Named("Tile3").transform.localPosition);
+		Assert.Contains("text: " + Data.aText[34] + "  (" + Data.aText[1] + ")", State());
+		host.Wait(3);
+		Assert.Equal("Hall", Application.loadedLevelName);
+	}
 }
