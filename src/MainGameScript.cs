@@ -2567,7 +2567,7 @@ public class MainGameScript : MonoBehaviour
 				
 			}
 			
-			if(scrolledPixel < scrollWidthLeft) {
+			if(scrolledPixel > scrollWidthLeft) {
 				scrollto = (scrolledPixel-scrollWidthLeft)*-1;
 
 				scrolledPixel += scrollto;
@@ -2802,6 +2802,7 @@ public class MainGameScript : MonoBehaviour
         else scrolledPixel = 0;
 
         if(Data.shadow) QualitySettings.shadowDistance = shadowDistance;
+        if(Data.shadowManager) Data.shadowManager.Check();
         
         if(sInf.walkMeshCenter == null) walkMeshCenter          = null;
         else walkMeshCenter                                     = sInf.walkMeshCenter;

@@ -17,12 +17,18 @@ public class ShadowManager : MonoBehaviour
 		Data.shadowManager = this;
 	}
 
+	/// <summary>Real-time shadows as far as the scene wants them, drawn on the matte floor material.</summary>
 	public virtual void SetToRealTimeShadow()
 	{
+		QualitySettings.shadowDistance = Data.MGS.shadowDistance;
+		shadowMaterial.shader = matteShadowShader;
 	}
 
+	/// <summary>No real-time shadows; the floor material turns transparent and only blob shadows show.</summary>
 	public virtual void SetToBlobShadow()
 	{
+		QualitySettings.shadowDistance = 0;
+		shadowMaterial.shader = transparentShader;
 	}
 
 	/// <summary>
