@@ -55,7 +55,7 @@ public class Interpreter : MonoBehaviour
 			{ "DeleteInv", DeleteInv }, { "showDiaryEntry", showDiaryEntry }, { "showHelpEntry", showHelpEntry },
 			{ "StartDialog", StartDialog }, { "EndDialog", EndDialog }, { "Add", Add }, { "Insert", Insert },
 			{ "SetLock", SetLock }, { "Action", Action }, { "StartAni", StartAni }, { "StopAni", StopAni },
-			{ "Timer", Timer }, { "PlayVideo", PlayVideo }, { "SetPlayer", SetPlayer },
+			{ "Timer", Timer }, { "PlayVideo", PlayVideo }, { "SetPlayer", SetPlayer }, { "SetSwitchButton", SetSwitchButton },
 			{ "SetHighlights", SetHighlights }, { "RatingRequest", RatingRequest }, { "Progress", Progress },
 			{ "AutoSave", AutoSave }, { "PlayMusic", PlayMusic }, { "StopMusic", para => StopMusic() },
 			{ "PlayAtmo", PlayAtmo }, { "StopAtmo", StopAtmo }, { "PlaySound", PlaySound },
@@ -290,7 +290,8 @@ public class Interpreter : MonoBehaviour
 		int row;
 		if (int.TryParse(args[0], out row)) Data.aObj[row, 3] = state;
 		GameObject go = FindObject(args[0]);
-		if (!go || (state != "true" && state != "false" && state != "show" && state != "hide")) return;
+		// characters (layer 15) keep their visibility, as Loading keeps theirs
+		if (!go || go.layer == 15 || (state != "true" && state != "false" && state != "show" && state != "hide")) return;
 		if (!go.GetComponent<Collider>()) go.AddComponent<BoxCollider>();
 		if (!go.GetComponent<Renderer>()) go.AddComponent<MeshRenderer>();
 		go.GetComponent<Collider>().enabled = state == "true" || state == "hide";
@@ -344,8 +345,9 @@ public class Interpreter : MonoBehaviour
 		{
 			GameObject go = FindObject(speaker);
 			string key = go ? go.name : speaker;
-			// in a close-up the player is not in the scene: his row names him
-			if (!go && speaker == "player") for (int i = 0; i < Data.aObj.GetLength(0); i++) if (Data.aObj[i, 1] == Data.MGS.PCNames[Data.MGS.currentPlayerIndex]) key = i.ToString();
+			// in a close-up the player is not in the scene: his name, or the row of that name, names him
+			if (!go && speaker == "player") key = Data.MGS.PCNames[Data.MGS.currentPlayerIndex];
+			if (!go && speaker == "player") for (int i = 0; i < Data.aObj.GetLength(0); i++) if (Data.aObj[i, 1] == key) key = i.ToString();
 			int row;
 			// a table object is shown by its tooltip name (column 6)
 			name = int.TryParse(key, out row) ? TextOf(Data.aObj[row, 6]) : key;
@@ -498,12 +500,37 @@ public class Interpreter : MonoBehaviour
 		Data.interpreterWork = false;
 	}
 
-	/// <summary>"index": the playable character.</summary>
-	public virtual void SetPlayer(string para) { Data.MGS.SetPlayer(para); }
+	/// <summary>
+	/// "index": the playable character. One played before goes back to his scene and his place;
+	/// one not played yet takes the place of the current one.
+	/// </summary>
+	public virtual void SetPlayer(string para)
+	{
+		MainGameScript MGS = Data.MGS;
+		int index = UnityBuiltins.parseInt(para);
+		if (MGS.Player && !MGS.sceneIsCloseUp) MGS.SavePlayerInfos();
+		if (MGS.PlayerScenes[index] == 0)
+		{
+			MGS.SetPlayer(para);
+			inventory.SetInv();
+			return;
+		}
+		MGS.currentPlayerIndex = index;
+		Data.setPlayerPosition = true;
+		LoadScene(MGS.PlayerScenes[index].ToString());
+	}
+
+	/// <summary>"index": the character switch button the bar shows (Data.activeSwitchButton), -1 for none.</summary>
+	public virtual void SetSwitchButton(string para)
+	{
+		Data.activeSwitchButton = UnityBuiltins.parseInt(para);
+		inventory.SetSwitchButton();
+	}
 
 	public virtual void SetHighlights(string para) { Data.highlightManager.SetHighlights(); }
 
-	public virtual void RatingRequest(string para) { Data.MGS.RatingRequest(); }
+	/// <summary>Asks for a rating unless the player has answered for good (Data.askRating, stored with the settings).</summary>
+	public virtual void RatingRequest(string para) { if (Data.askRating) Data.MGS.RatingRequest(); }
 
 	/// <summary>"index": a step of the game's progress, stored with the game's properties.</summary>
 	public virtual void Progress(string para)
