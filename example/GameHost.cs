@@ -131,6 +131,7 @@ public class GameHost
 			case "frames": Frames(int.Parse(arg, CultureInfo.InvariantCulture)); return true;
 			case "state": Console.WriteLine(State()); return true;
 			case "answer": NativeFunctionsManager.Answer(int.Parse(arg, CultureInfo.InvariantCulture)); Frames(1); return true;
+			case "platform": Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), arg, true); return true;
 			default: return false;
 		}
 	}
@@ -157,6 +158,7 @@ public class GameHost
 		if (bar != null) lines.Add("inventory: " + string.Join(", ", bar.transform.Cast<Transform>().Where(t => t.name.StartsWith("!") && t.name != "!slot").Select(t => RowName(t.name.Substring(1)))));
 		NativeVideoPlayer video = GameObject.Find("VideoManager")?.GetComponent<NativeVideoPlayer>();
 		if (video != null && video.isPlaying) lines.Add("video: " + video.video);
+		if (NativeFunctionsManager.StorePage != null) lines.Add("store page: " + NativeFunctionsManager.StorePage);
 		if (NativeFunctionsManager.OpenAlert != null) lines.Add("alert: " + NativeFunctionsManager.OpenAlert.title + " / " + NativeFunctionsManager.OpenAlert.message + " [" + string.Join(" | ", NativeFunctionsManager.OpenAlert.answers) + "]");
 		// an open panel, with the texts it shows (the diary's page)
 		var panels = PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy && o.transform.parent == null && o.name.StartsWith("Panel") && o.name != "PanelInventory" && Math.Abs(o.transform.position.x) < 1);

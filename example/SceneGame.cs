@@ -167,6 +167,7 @@ public static partial class Scenes
 		int floors = System.Enum.GetValues(typeof(walkSoundTypes)).Length;
 		steps._soundSets = new[] { new SoundSet { name = "Human", walkSounds = Sounds("step", floors), runSounds = Sounds("run", floors), stopSounds = Sounds("stop", floors) } };
 		Add<ShadowManager>(Kept("ShadowManager"));
+		BuildStoryParts(mgs, inv);
 	}
 
 	static AudioClip[] Sounds(string name, int n) { var a = new AudioClip[n]; for (int i = 0; i < n; i++) a[i] = new AudioClip(name + i, 0.4f); return a; }

@@ -52,6 +52,7 @@ public static partial class Scenes
 		menu.backButton = back;
 		menu.cinemaButton = cinema.gameObject;
 		menu.cinemaPanel = Find("PanelCinema");
+		BuildCloud(buttons);
 	}
 
 	static void Feedback(Component button) { Add<GUI_Button_Feedback>(button.gameObject).clickSound = new AudioClip("menuClick", 0.2f); }

@@ -15,6 +15,7 @@ public static partial class Scenes
 		PlayerLoop.RegisterScene("Game", BuildGame);
 		PlayerLoop.RegisterScene("MainMenu", BuildMainMenu);
 		RegisterRooms();
+		RegisterStory();
 	}
 
 	// ---- helpers ----
