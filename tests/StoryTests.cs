@@ -9,13 +9,17 @@ using Xunit;
 public class StoryTests
 {
 	static GameHost host;
+	static string folder;
 
-	/// <summary>A fresh game started from the menu: NewGame into the office, or the chapter button into the hall.</summary>
-	static void Play(string button)
+	/// <summary>
+	/// A fresh game started from the menu's button (none: the menu stays): NewGame into the office,
+	/// Chapter2 into the hall, Chapter3 into the gallery.
+	/// </summary>
+	static void Play(string button, string prefs = "", float seconds = 1)
 	{
-		string folder = Path.Combine(Path.GetTempPath(), "storytests-" + Guid.NewGuid().ToString("N"));
+		folder = Path.Combine(Path.GetTempPath(), "storytests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
-		File.WriteAllText(Path.Combine(folder, "playerprefs.txt"), "GameProgress\t0100\n");
+		File.WriteAllText(Path.Combine(folder, "playerprefs.txt"), "GameProgress\t0110\n" + prefs);
 		Data.firstMenuLoad = true;
 		Data.wantsToMenu = Data.cinema = Data.setPlayerPosition = Data.blockMenuInput = Data.timersActive = false;
 		Data.timer.Clear();
@@ -23,7 +27,14 @@ public class StoryTests
 		host = new GameHost(folder);
 		host.Start();
 		host.Wait(1);
-		Do("click " + button, 1);
+		if (button != null) Do("click " + button, seconds);
+	}
+
+	/// <summary>Lets the game run until the state shows the text, at most the seconds given.</summary>
+	static bool WaitFor(string part, float seconds)
+	{
+		for (int i = 0; i < seconds * 10 && !State().Contains(part); i++) host.Wait(0.1f);
+		return State().Contains(part);
 	}
 
 	static void Do(string line, float seconds = 0)
@@ -130,6 +141,151 @@ public class StoryTests
 		Assert.Equal(new Vector3(5110, -1565, -200), GameHost.Named("Tile3").transform.localPosition);
 		Assert.Contains("text: " + Data.aText[34] + "  (" + Data.aText[1] + ")", State());
 		host.Wait(3);
-		Assert.Equal("Hall", Application.loadedLevelName);
+		Assert.Equal("Gallery", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TheGalleryFadesInMovesAnimatesHighlightsScrollsHidesThePlayerBehindThePillarAndFollowsTheShadowSetting()
+	{
+		Play("Chapter3", "shadow\t0\n", 0.2f);
+		MainGameScript mgs = Data.MGS;
+		Assert.True(mgs.sceneFadePlane.GetComponent<Animation>().IsPlaying("SceneFadeIn"));
+		// shadows off: no real-time shadows, the floor material transparent
+		Assert.Equal(0f, QualitySettings.shadowDistance);
+		Assert.Equal("Transparent", Data.shadowManager.shadowMaterial.shader.name);
+		Data.shadow = true;
+		Data.shadowManager.Check();
+		Assert.Equal("MatteShadow", Data.shadowManager.shadowMaterial.shader.name);
+		host.Wait(1);
+		Assert.False(mgs.sceneFadePlane.GetComponent<Animation>().isPlaying);
+
+		// the hotspot markers over the door, curtain, clock and portrait, gone after their time
+		Do("click BtnLoupe");
+		var loupes = Data.highlightManager.loupes.Select(l => l.transform.position).Where(p => p.x < 1 && p.y > 0).Select(p => Mathf.RoundToInt(p.x * 1024)).ToArray();
+		Assert.Equal(new[] { 100, 600, 850, 300 }, loupes);
+		host.Wait(3.5f);
+		Assert.All(Data.highlightManager.loupes, l => Assert.Equal(1.5f, l.transform.position.x));
+
+		// the curtain moves up, and its text waits until it is there
+		Transform curtain = GameHost.Named("Curtain").transform;
+		Do("click Curtain");
+		Assert.True(WaitFor("text: " + Data.aText[44], 8));
+		Assert.True(curtain.localPosition.y > 290);
+		// the clock's animation plays to its end before its text
+		TexturePageAnimation clock = GameHost.Named("Clock").GetComponent<TexturePageAnimation>();
+		Assert.Equal(0, clock.activeFrame);
+		host.Wait(3);
+		Do("click Clock");
+		Assert.True(WaitFor("text: " + Data.aText[46], 8));
+		Assert.True(clock.activeFrame > 0 && clock.timer < 0);
+
+		// the portrait's eyes move until the portrait's use turns them off
+		host.Wait(2);
+		Transform eye = GameObject.Find("Eye0").transform;
+		float x = eye.localPosition.x;
+		host.Wait(0.5f);
+		Assert.NotEqual(x, eye.localPosition.x);
+		Do("click Portrait");
+		Assert.True(WaitFor("text: " + Data.aText[48], 8));
+		host.Wait(3);
+		Assert.Null(GameObject.Find("Eye0"));
+
+		// near the right edge the room scrolls: the 3D view and the pictures by the same pixels
+		Do("click p6", 8);
+		Assert.True(mgs.scrolledPixel < -400);
+		Assert.Equal(0.8f, mgs.Cam3D.WorldToViewportPoint(mgs.Player.transform.position).x, 2);
+		Assert.Equal(600 + mgs.scrolledPixel, GameHost.ScreenPointOf(curtain.gameObject).x, 0);
+		// behind the pillar its mask is in front of the player (layer 13), before it not (9)
+		Assert.Equal(13, GameObject.Find("PillarMask").layer);
+		Do("click p7", 4);
+		Assert.Equal(9, GameObject.Find("PillarMask").layer);
+	}
+
+	[Fact]
+	public void SwitchingThePlayableCharacterKeepsEachOnesPlaceAndInventory()
+	{
+		Play("NewGame");
+		Do("click Key");
+		Assert.True(WaitFor("inventory: KeyItem", 8));
+		host.Wait(2);
+		// the partner joins: his switch button shows
+		Data.MGS.interpreter.RunOrder("SetSwitchButton(1)");
+		Vector3 heroAt = Data.MGS.Player.transform.position;
+
+		Do("click SwitchToPartner", 1);
+		Assert.Contains("player: Partner at (-265, 167.5)", State());
+		Assert.Contains("inventory: " + Environment.NewLine, State());
+		Do("clickat 700 300", 4);
+		Vector3 partnerAt = Data.MGS.Player.transform.position;
+		Assert.NotEqual(heroAt, partnerAt);
+
+		Do("click SwitchToHero", 2);
+		Assert.Equal("29", Data.MGS.Player.name);
+		Assert.Equal(heroAt, Data.MGS.Player.transform.position);
+		Assert.Contains("inventory: KeyItem", State());
+		Assert.True(Data.MGS.Player.GetComponent<Renderer>().enabled);
+		Do("click SwitchToPartner", 2);
+		Assert.Equal(partnerAt, Data.MGS.Player.transform.position);
+		Assert.Contains("buttons: BtnDiary, BtnMenu, BtnLoupe, SwitchToHero", State());
+	}
+
+	[Fact]
+	public void ATapOnAnObjectOffersTheLookAndUseButtonsAndEachRunsItsAction()
+	{
+		Play("NewGame");
+		// the engine's debug key switches to touch control
+		Do("key Space");
+		Do("touch Desk", 1);
+		Assert.Contains("buttons: LeftTouchClickButton3, RightTouchClickButton3", State());
+		Do("touch RightTouchClickButton3");
+		Assert.True(WaitFor("text: " + Data.aText[7], 6));
+		host.Wait(4);
+		Do("touch Desk", 1);
+		Do("touch LeftTouchClickButton3");
+		Assert.True(WaitFor("text: " + Data.aText[8], 6));
+	}
+
+	[Fact]
+	public void TheRatingPromptOnAndroidTakesTheAnswerAndYesOpensTheStorePageOnce()
+	{
+		Play(null);
+		Application.platform = RuntimePlatform.Android;
+		try
+		{
+			// the gallery's entry asks
+			Do("click Chapter3", 1);
+			Assert.Contains("alert: Bewerten sie uns! / ", State());
+			Assert.True(Data.MGS.blockInput);
+			Do("answer 0");
+			Assert.Null(NativeFunctionsManager.OpenAlert);
+			Assert.Equal("host-app", NativeFunctionsManager.StorePage);
+			Assert.False(Data.MGS.blockInput);
+			Assert.Contains("askRating\t0", File.ReadAllText(Path.Combine(folder, "playerprefs.txt")));
+			// asked for good: the next entry does not ask again
+			Do("click GalleryDoor", 8);
+			Data.MGS.interpreter.SetAction(45, 13);
+			Assert.Null(NativeFunctionsManager.OpenAlert);
+		}
+		finally { Application.platform = RuntimePlatform.LinuxPlayer; }
+	}
+
+	[Fact]
+	public void TheCloudButtonsUploadTheSavesAndDownloadThemBackIntoTheLoadPanel()
+	{
+		Play(null);
+		File.WriteAllText(Path.Combine(folder, "save0.txt"), "5|5|screen0.png|01.01.2000 10:00");
+		Data.Load();
+		Do("click CloudUpload");
+		Do("click CloudUploadOk");
+		Assert.True(File.Exists(Path.Combine(NativeCloudStore.Folder, "save0.txt")));
+		Do("click CloudSavedOk");
+		Assert.False(Data.blockMenuInput);
+
+		Data.DeleteFromSlot(0);
+		Do("click CloudDownload");
+		Do("click CloudDownloadOk");
+		Do("click CloudLoadedOk");
+		Do("click Load");
+		Assert.Contains("panels: PanelMLoadSave | 01.01.2000 10:00 | " + Data.aText[3], State());
 	}
 }
