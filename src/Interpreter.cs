@@ -345,9 +345,12 @@ public class Interpreter : MonoBehaviour
 		{
 			GameObject go = FindObject(speaker);
 			string key = go ? go.name : speaker;
-			// in a close-up the player is not in the scene: his name, or the row of that name, names him
-			if (!go && speaker == "player") key = Data.MGS.PCNames[Data.MGS.currentPlayerIndex];
-			if (!go && speaker == "player") for (int i = 0; i < Data.aObj.GetLength(0); i++) if (Data.aObj[i, 1] == key) key = i.ToString();
+			if (!go && speaker == "player")
+			{
+				// in a close-up the player is not in the scene: his name, or the row of that name, names him
+				key = Data.MGS.PCNames[Data.MGS.currentPlayerIndex];
+				for (int i = 0; i < Data.aObj.GetLength(0); i++) if (Data.aObj[i, 1] == key) key = i.ToString();
+			}
 			int row;
 			// a table object is shown by its tooltip name (column 6)
 			name = int.TryParse(key, out row) ? TextOf(Data.aObj[row, 6]) : key;
