@@ -138,6 +138,7 @@ public class GameHost
 			case "state": Console.WriteLine(State()); return true;
 			case "inventory": Scenes.InventoryStyle(arg); Frames(1); return true;
 			case "answer": NativeFunctionsManager.Answer(int.Parse(arg, CultureInfo.InvariantCulture)); Frames(1); return true;
+			case "platform": Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), arg, true); return true;
 			default: return false;
 		}
 	}
@@ -168,7 +169,8 @@ public class GameHost
 		if (bar != null) lines.Add("inventory: " + string.Join(", ", (large ? large.panel.transform : bar.transform).Cast<Transform>().Where(t => t.name.StartsWith("!") && t.name != "!slot").Select(t => RowName(t.name.Substring(1)))));
 		NativeVideoPlayer video = GameObject.Find("VideoManager")?.GetComponent<NativeVideoPlayer>();
 		if (video != null && video.video != null) lines.Add("video: " + video.video + (video.isPlaying ? "" : " (paused)"));
-		if (NativeFunctionsManager.OpenAlert != null) lines.Add("alert: " + NativeFunctionsManager.OpenAlert.title + " / " + NativeFunctionsManager.OpenAlert.message + " [" + string.Join(" | ", NativeFunctionsManager.OpenAlert.answers) + "]");
+		if (NativeFunctionsManager.StorePage != null) lines.Add("store page: " + NativeFunctionsManager.StorePage);
+		if (NativeFunctionsManager.OpenAlert != null) lines.Add("alert: " + NativeFunctionsManager.OpenAlert.title + " [" + string.Join(" | ", NativeFunctionsManager.OpenAlert.answers) + "]");
 		// an open panel, with the texts it shows (the diary's page)
 		var panels = PlayerLoop.SceneObjects.Where(o => o.activeInHierarchy && o.transform.parent == null && o.name.StartsWith("Panel") && o.name != "PanelInventory" && Math.Abs(o.transform.position.x) < 1);
 		lines.Add("panels: " + string.Join(", ", panels.Select(o => o.name + string.Concat(Tree(o).Where(t => t.activeInHierarchy && t.GetComponent<GUIText>() != null && t.GetComponent<GUIText>().text.Trim() != "").Select(t => t.GetComponent<GUIText>()).Select(t => " | " + t.text.Replace("\n", " "))))));

@@ -202,6 +202,7 @@ public static partial class Scenes
 		int floors = System.Enum.GetValues(typeof(walkSoundTypes)).Length;
 		steps._soundSets = new[] { new SoundSet { name = "Human", walkSounds = Sounds("step", floors), runSounds = Sounds("run", floors), stopSounds = Sounds("stop", floors) } };
 		Add<ShadowManager>(Kept("ShadowManager"));
+		BuildStoryParts(mgs, inv);
 	}
 
 	static LargeInventory large;
@@ -296,6 +297,8 @@ public static partial class Scenes
 		dp.buttonForward = Pic("DiaryForward", diary.transform, 0.9f, 0.15f, 48, 48, 2);
 		dp.buttonBackWide = Pic("DiaryBackWide", diary.transform, 0.1f, 0.15f, 48, 48, 2);
 		dp.buttonForwardWide = Pic("DiaryForwardWide", diary.transform, 1f, 0.15f, 48, 48, 2);
+		foreach (var b in new[] { dp.buttonBack, dp.buttonBackWide }) Add<GUI_InterfaceButton>(b).function = GUI_InterfaceButton.Function.DiaryBack;
+		foreach (var b in new[] { dp.buttonForward, dp.buttonForwardWide }) Add<GUI_InterfaceButton>(b).function = GUI_InterfaceButton.Function.DiaryForward;
 		dp.switchButtons = new GameObject[0];
 		dp.diaryCount = 1;
 		dp.diaryss = new[] { new Diary { buttonsToActivate = new GameObject[0], headline = "" } };
