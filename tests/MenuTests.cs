@@ -38,8 +38,8 @@ public class MenuTests
 	{
 		string folder = NewFolder();
 		GameHost host = Boot(folder);
-		// the key taken, the desk in the diary, then the hall, whose action starts the butler's timer
-		Play(host, "AddObj(31)", "Set(7,false)", "Add(43,0)", "LoadScene(11,1)");
+		// the key taken, the desk in the diary, the butler's timer, then the hall
+		Play(host, "AddObj(31)", "Set(7,false)", "Add(43,0)", "Timer(37,8)", "LoadScene(11,1)");
 		host.Command("click BtnMenu");
 		host.Command("click InGameEmptySlot0Save");
 		host.Command("click InGameRequestCancel");
@@ -63,7 +63,8 @@ public class MenuTests
 		Assert.Contains("inventory: KeyItem", GameHost.State());
 		Assert.Equal("false", Data.aObj[7, 3]);
 		Assert.StartsWith("43?", GameObject.Find("PanelDiary").GetComponent<MenuDiaryPanel>().GetSaves());
-		// the saved timer runs on; the hall's action does not start a second one
+		// the saved timer runs on; its order run again does not start a second one
+		Data.MGS.interpreter.RunOrder("Timer(37,8)");
 		Assert.Equal(1, Data.timer.length);
 		Assert.Equal("37", Data.timerName[0]);
 		Assert.True(float.Parse((string)Data.timer[0]) < 7.5f);

@@ -254,7 +254,7 @@ public class StoryTests
 		{
 			// the gallery's entry asks
 			Do("click Chapter3", 1);
-			Assert.Contains("alert: Bewerten sie uns! / ", State());
+			Assert.Contains("alert: Bewerten sie uns! [", State());
 			Assert.True(Data.MGS.blockInput);
 			Do("answer 0");
 			Assert.Null(NativeFunctionsManager.OpenAlert);
