@@ -198,8 +198,6 @@ public class Interpreter : MonoBehaviour
 	{
 		timer2 = -1;
 		Data.MGS.DescriptionEnd();
-		// an interaction clip that ended while its text showed left the input to the text (PlayerMovement)
-		if (!cutscene && !playerAnimation && Data.MGS.blockInput) Data.MGS.BlockPlayerInput(false);
 		Continue();
 	}
 
