@@ -6,21 +6,7 @@ using Xunit;
 // The start, through the host of example/: the boot into the main menu, and the game started from it.
 public class HostTests
 {
-	static GameHost Boot(string progress)
-	{
-		string folder = Path.Combine(Path.GetTempPath(), "hosttests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(folder);
-		File.WriteAllText(Path.Combine(folder, "playerprefs.txt"), "GameProgress\t" + progress + "\n");
-		Data.firstMenuLoad = true;
-		Data.wantsToMenu = Data.cinema = Data.setPlayerPosition = Data.blockMenuInput = false;
-		Data.timersActive = false;
-		Data.timer.Clear();
-		Data.timerName.Clear();
-		var host = new GameHost(folder);
-		host.Start();
-		host.Wait(1);
-		return host;
-	}
+	static GameHost Boot(string progress) { return TestGame.Boot(TestGame.NewFolder("hosttests"), "GameProgress\t" + progress + "\n"); }
 
 	[Fact]
 	public void TheBootReachesTheMainMenuWithTheChapterButtonsTheProgressUnlocks()

@@ -8,21 +8,9 @@ using Xunit;
 // folder is a restart of the program.
 public class MenuTests
 {
-	static string NewFolder() { return Path.Combine(Path.GetTempPath(), "menutests-" + Guid.NewGuid().ToString("N")); }
+	static string NewFolder() { return TestGame.NewFolder("menutests"); }
 
-	static GameHost Boot(string folder, string prefs = "")
-	{
-		Directory.CreateDirectory(folder);
-		if (prefs != "") File.WriteAllText(Path.Combine(folder, "playerprefs.txt"), prefs);
-		Data.firstMenuLoad = Data.sync = Data.interpreterWork = true;
-		Data.wantsToMenu = Data.cinema = Data.setPlayerPosition = Data.blockMenuInput = Data.timersActive = false;
-		Data.timer.Clear();
-		Data.timerName.Clear();
-		var host = new GameHost(folder);
-		host.Start();
-		host.Wait(1);
-		return host;
-	}
+	static GameHost Boot(string folder, string prefs = "") { return TestGame.Boot(folder, prefs); }
 
 	// the game started from the menu, then brought on by the screenplay's orders
 	static void Play(GameHost host, params string[] orders)

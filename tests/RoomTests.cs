@@ -11,21 +11,11 @@ public class RoomTests
 	GameHost host;
 
 	// The game started from the menu's button into its room ("NewGame": the office; "Chapter2", which
-	// the progress unlocks: the hall), with the hall's timer (the butler's call) switched off.
+	// the progress unlocks: the hall).
 	void Enter(string button)
 	{
-		string folder = Path.Combine(Path.GetTempPath(), "roomtests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(folder);
-		File.WriteAllText(Path.Combine(folder, "playerprefs.txt"), "GameProgress\t0100\n");
-		Data.firstMenuLoad = true;
-		Data.wantsToMenu = Data.cinema = Data.setPlayerPosition = Data.blockMenuInput = false;
-		Data.timer.Clear();
-		Data.timerName.Clear();
-		host = new GameHost(folder);
-		host.Start();
-		host.Wait(1);
+		host = TestGame.Boot(TestGame.NewFolder("roomtests"), "GameProgress\t0100\n");
 		Do("click " + button, "wait 1");
-		Data.timersActive = false;
 	}
 
 	void Do(params string[] lines) { foreach (string line in lines) Assert.True(host.Command(line), line); }

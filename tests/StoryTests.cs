@@ -17,16 +17,8 @@ public class StoryTests
 	/// </summary>
 	static void Play(string button, string prefs = "", float seconds = 1)
 	{
-		folder = Path.Combine(Path.GetTempPath(), "storytests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(folder);
-		File.WriteAllText(Path.Combine(folder, "playerprefs.txt"), "GameProgress\t0110\n" + prefs);
-		Data.firstMenuLoad = true;
-		Data.wantsToMenu = Data.cinema = Data.setPlayerPosition = Data.blockMenuInput = Data.timersActive = false;
-		Data.timer.Clear();
-		Data.timerName.Clear();
-		host = new GameHost(folder);
-		host.Start();
-		host.Wait(1);
+		folder = TestGame.NewFolder("storytests");
+		host = TestGame.Boot(folder, "GameProgress\t0110\n" + prefs);
 		if (button != null) Do("click " + button, seconds);
 	}
 
