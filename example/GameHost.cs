@@ -76,13 +76,14 @@ public class GameHost
 		Frames(1);
 	}
 
-	/// <summary>Presses the left button at one point, moves to the other in ten frames and lets go there.</summary>
+	/// <summary>Presses the left button at one point, holds it a second, moves to the other in ten frames and lets go there.</summary>
 	public void Drag(Vector3 from, Vector3 to)
 	{
 		Point(from);
 		Frames(1);
 		Input.SetMouseButton(0, true);
-		Frames(1);
+		// held a second before it moves, long enough to pick an inventory item up
+		Wait(1);
 		for (int i = 1; i <= 10; i++)
 		{
 			Point(Vector3.Lerp(from, to, i / 10f));
