@@ -138,7 +138,9 @@ public class GameHost
 			case "frames": Frames(int.Parse(arg, CultureInfo.InvariantCulture)); return true;
 			case "state": Console.WriteLine(State()); return true;
 			case "inventory": Scenes.InventoryStyle(arg); Frames(1); return true;
-			case "answer": NativeFunctionsManager.Answer(int.Parse(arg, CultureInfo.InvariantCulture)); Frames(1); return true;
+			case "answer":
+				if (NativeFunctionsManager.OpenAlert == null) throw new ArgumentException("There is no open alert");
+				NativeFunctionsManager.Answer(int.Parse(arg, CultureInfo.InvariantCulture)); Frames(1); return true;
 			case "platform": Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), arg, true); return true;
 			default: return false;
 		}
