@@ -29,9 +29,7 @@ namespace UnityScript.Lang
 
 		public int Push(object value) { items.Add(value); return items.Count; }
 		public void Add(object value) { items.Add(value); }
-		public object Pop() { object v = items[items.Count - 1]; items.RemoveAt(items.Count - 1); return v; }
 		public object Shift() { object v = items[0]; items.RemoveAt(0); return v; }
-		public void Unshift(object value) { items.Insert(0, value); }
 		public void RemoveAt(int index) { items.RemoveAt(index); }
 		public void Remove(object value) { int i = items.FindIndex(v => Equals(v, value)); if (i >= 0) items.RemoveAt(i); }
 		public void Clear() { items.Clear(); }
@@ -44,11 +42,7 @@ namespace UnityScript.Lang
 	{
 		public static int parseInt(string value) { return int.Parse(value); }
 		public static int parseInt(float value) { return (int)value; }
-		public static int parseInt(double value) { return (int)value; }
-		public static int parseInt(int value) { return value; }
 		public static float parseFloat(string value) { return float.Parse(value); }
 		public static float parseFloat(float value) { return value; }
-		public static float parseFloat(double value) { return (float)value; }
-		public static float parseFloat(int value) { return value; }
 	}
 }

@@ -31,9 +31,6 @@ namespace UnityEngine.AI
 		bool hasDestination;
 		Vector3 m_destination;
 
-		public Vector3 destination { get { return m_destination; } set { SetDestination(value); } }
-		public bool hasPath { get { return hasDestination; } }
-		public float remainingDistance { get { return hasDestination ? Vector3.Distance(transform.position, m_destination) : 0f; } }
 
 		public bool SetDestination(Vector3 target)
 		{
@@ -52,8 +49,6 @@ namespace UnityEngine.AI
 		}
 
 		public void Stop() { isStopped = true; }
-		public void Resume() { isStopped = false; }
-		public void ResetPath() { hasDestination = false; }
 
 		void IEngineUpdate.EngineUpdate(float deltaTime)
 		{

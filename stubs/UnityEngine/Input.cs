@@ -9,8 +9,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Space, Escape, Return, Backspace, Tab, LeftArrow, RightArrow, UpArrow, DownArrow }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { None, Space, Escape }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public struct Touch
 	{
@@ -28,13 +28,10 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 		public static Touch[] touches { get { return m_touches; } }
 		public static int touchCount { get { return m_touches.Length; } }
-		public static Touch GetTouch(int index) { return m_touches[index]; }
 
 		public static bool GetMouseButton(int button) { return buttons[button]; }
 		public static bool GetMouseButtonDown(int button) { return buttons[button] && !before[button]; }
 		public static bool GetMouseButtonUp(int button) { return !buttons[button] && before[button]; }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !keysBefore.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return !keys.Contains(key) && keysBefore.Contains(key); }
 
 		// Host side: the state for the next frame.

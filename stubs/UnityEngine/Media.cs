@@ -11,7 +11,6 @@ namespace UnityEngine
 {
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum AnimationBlendMode { Blend, Additive }
-	public enum PlayMode { StopSameLayer, StopAll }
 
 	/// <summary>Components the engine itself moves on once per frame, after the scripts' Update.</summary>
 	internal interface IEngineUpdate { void EngineUpdate(float deltaTime); }
@@ -37,7 +36,6 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 		public AnimationBlendMode blendMode;
 		public float length { get { return clip.length; } }
-		public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
 		public void AddMixingTransform(Transform mix) { }
 		public void AddMixingTransform(Transform mix, bool recursive) { }
 	}
@@ -51,7 +49,6 @@ namespace UnityEngine
 
 		public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
 		public IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
-		public int GetClipCount() { return states.Count; }
 
 		public AnimationClip GetClip(string name) { return this[name]?.clip; }
 		public void AddClip(AnimationClip c, string name)
@@ -85,7 +82,6 @@ namespace UnityEngine
 			if (running) s.time = time;
 		}
 		public void Stop() { foreach (var s in states) { s.enabled = false; s.time = 0; } }
-		public void Stop(string name) { var s = this[name]; if (s != null) { s.enabled = false; s.time = 0; } }
 
 		WrapMode Mode(AnimationState s)
 		{
@@ -126,10 +122,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop;
 		public bool playOnAwake = true;
-		public bool mute;
 		public float time;
 		bool playing;
 		/// <summary>Host side: the clips started with PlayOneShot, newest last.</summary>
@@ -151,5 +145,4 @@ namespace UnityEngine
 		}
 	}
 
-	public class AudioListener : Behaviour { }
 }

@@ -129,17 +129,6 @@ namespace UnityEngine
 			return null;
 		}
 		public Component[] GetComponents(Type type) { return components.Where(c => type.IsInstanceOfType(c)).ToArray(); }
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			var own = GetComponent<T>();
-			if (own) return own;
-			foreach (Transform child in transform)
-			{
-				var found = child.gameObject.GetComponentInChildren<T>();
-				if (found) return found;
-			}
-			return null;
-		}
 
 		public static GameObject Find(string name)
 		{
@@ -159,7 +148,6 @@ namespace UnityEngine
 			return PlayerLoop.Objects.Where(o => o.tag == tag && o.activeInHierarchy).ToArray();
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (var c in components.ToArray()) if (c is MonoBehaviour mb && mb.enabled) PlayerLoop.Send(mb, methodName, value);
@@ -204,9 +192,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
-		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 
 		internal virtual Component CloneComponent() { return (Component)MemberwiseClone(); }
 
@@ -232,7 +217,6 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		public bool enabled = true;
-		public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -247,7 +231,6 @@ namespace UnityEngine
 			object result = PlayerLoop.Send(this, methodName, value);
 			return result is IEnumerator e ? StartCoroutine(e) : null;
 		}
-		public void StopAllCoroutines() { foreach (var c in coroutines) c.done = true; coroutines.Clear(); }
 		public static void print(object message) { Debug.Log(message); }
 
 		internal override Component CloneComponent()
@@ -317,7 +300,7 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return m_parent == null ? localScale : Vector3.Scale(m_parent.lossyScale, localScale); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 
@@ -328,12 +311,8 @@ namespace UnityEngine
 		public void Translate(Vector3 t) { position += rotation * t; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		internal virtual Bounds LocalBox { get { return new Bounds(Vector3.zero, Vector3.one); } }
 		public Bounds bounds { get { Bounds b = LocalBox; return new Bounds(transform.TransformPoint(b.center), Vector3.Scale(b.size, transform.lossyScale)); } }
 	}
@@ -21,8 +20,6 @@ namespace UnityEngine
 		internal override Bounds LocalBox { get { return new Bounds(center, size); } }
 	}
 
-	public class MeshCollider : Collider { }
-
 	public struct RaycastHit
 	{
 		public Vector3 point;
@@ -32,10 +29,7 @@ namespace UnityEngine
 		public Vector2 textureCoord;
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return null; } }
 	}
-
-	public class Rigidbody : Component { }
 
 	public static class Physics
 	{
@@ -57,10 +51,6 @@ namespace UnityEngine
 				}
 			}
 			return found;
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
-		{
-			return Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask);
 		}
 
 		// The ray in the collider's local space against its box (slab test).

@@ -236,7 +236,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
-		public bool allowSceneActivation = true;
 	}
 
 	/// <summary>A running coroutine: a stack of iterators, each step resumed when what it waits for is over.</summary>
@@ -303,7 +302,7 @@ namespace UnityEngine
 		internal static void Reset() { deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0; frameCount = 0; timeScale = 1f; }
 	}
 
-	public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, IPhonePlayer, Android, WindowsEditor, OSXEditor }
+	public enum RuntimePlatform { LinuxPlayer, IPhonePlayer, Android }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Application
@@ -322,7 +321,5 @@ namespace UnityEngine
 		/// <summary>Where the game's log lines go; the host prints them.</summary>
 		public static Action<string> Sink = Console.WriteLine;
 		public static void Log(object message) { Sink(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public Rect rect = new Rect(0, 0, 1, 1);
 		Matrix4x4? customProjection;
 
-		public static Camera main { get { return allCameras.FirstOrDefault(c => c.tag == "MainCamera") ?? allCameras.FirstOrDefault(); } }
 		public static Camera[] allCameras
 		{
 			get { return PlayerLoop.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Camera>()).Where(c => c.enabled && !c.destroyed).ToArray(); }
@@ -39,7 +38,6 @@ namespace UnityEngine
 			}
 			set { customProjection = value; }
 		}
-		public void ResetProjectionMatrix() { customProjection = null; }
 
 		// The camera looks along its +z; view space looks along -z, as in OpenGL.
 		public Matrix4x4 worldToCameraMatrix { get { return Matrix4x4.Scale(new Vector3(1, 1, -1)) * Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse; } }
@@ -95,8 +93,7 @@ namespace UnityEngine
 		public Material() { }
 		public Material(Material source) { mainTexture = source.mainTexture; color = source.color; shader = source.shader; }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
-		public Vector2 GetTextureOffset(string propertyName) { return offsets.TryGetValue(propertyName, out Vector2 v) ? v : Vector2.zero; }
-		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
+		public Vector2 GetTextureOffset(string propertyName) { return offsets.TryGetValue(propertyName, out Vector2 v) ? v : new Vector2(0, 0); }
 	}
 
 	public class Renderer : Component
@@ -104,7 +101,6 @@ namespace UnityEngine
 		Material m_material;
 		public bool enabled = true;
 		public Material material { get { return m_material ?? (m_material = new Material()); } set { m_material = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		/// <summary>A unit quad (or cube) under the object's transform.</summary>
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 		internal override Component CloneComponent()
@@ -115,7 +111,6 @@ namespace UnityEngine
 		}
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
 
 	public class Texture : Object
 	{
