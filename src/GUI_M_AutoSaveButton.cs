@@ -42,14 +42,13 @@ public class GUI_M_AutoSaveButton : MonoBehaviour {
 				OnMouseEnter();
 			}
 			
-			// over is cleared before OnMouseUp is called, yet OnMouseUp needs over true. So a
-			// touch release never loads the autosave; only the mouse path reaches it.
+			// OnMouseUp needs over still true, so it is cleared after the release is handled.
 			if(over == true && touch.phase == TouchPhase.Ended) {
 				touchBeganHere = false;
-				over = false;
 				
 				
 				OnMouseUp();
+				over = false;
 				OnMouseExit();
 				
 			}

@@ -217,10 +217,9 @@ public class HighlightManager : MonoBehaviour
 		    viewportPoint = ((Camera) Data.MGS.Cam2D).WorldToViewportPoint(((GameObject) Data.aSceneObj[j]).GetComponent<Renderer>().bounds.center);
 		    float flatLoupeY = 0;
 		    float flatLoupeX = 0;
-		    // Only objects that have children, and are not the player, look for a helper. If such
-		    // an object has no "Helper" child, the point stays at 0 and the rect mapping then
-		    // places it at the rect's bottom.
-		    if (((GameObject) Data.aSceneObj[j]).transform.childCount > 0 && (GameObject) Data.aSceneObj[j] != Data.MGS.Player)
+		    // Only objects with a "Helper" child, and not the player, take the helper's point;
+		    // the others are pulled toward the rect's middle below.
+		    if (((GameObject) Data.aSceneObj[j]).transform.Find("Helper") && (GameObject) Data.aSceneObj[j] != Data.MGS.Player)
 		      {
 			GameObject sceneObject = (GameObject) Data.aSceneObj[j];
 			Transform helper = sceneObject.transform.Find("Helper");

@@ -97,13 +97,12 @@ public class Loading : MonoBehaviour{
 			throw new Exception("Keine Variable \"currentScene\" in global vorhanden!");
 		}
 		Debug.Log("Loading Game complete");
-		// loadComplete is still false on a fresh start, so startGame here only runs if the flag
-		// was set beforehand.
+		var asyncOp = Application.LoadLevelAsync("Game");
+		yield return asyncOp;
+		// Whichever of this load or waitFor2Sec finishes second calls startGame.
 		if (loadComplete){
 			startGame();
 		}
-		var asyncOp = Application.LoadLevelAsync("Game");
-		yield return asyncOp;
 		loadComplete = true;
 	}
 

@@ -550,9 +550,8 @@ public class MainGameScript : MonoBehaviour
 		// method run anyway.
 		if(Data.sync && !paused)
 		{
-			// Autosave states are 0 idle, 1 save, 2 notify the interpreter. In case 1 the state is
-			// back to 0 after this frame whatever the timer shows, so one save is written per
-			// request.
+			// Autosave states are 0 idle, 1 save, 2 notify the interpreter. Case 1 writes the save
+			// and goes on to 2 once autoSaveTimer has run out (at once, while it is below 0).
 			switch(autoSaveState)
 			{
 			case 2 :
@@ -566,7 +565,6 @@ public class MainGameScript : MonoBehaviour
 				// No autosave is written in the menu scene or while the player is on the way to
 				// the menu.
 				if(Data.currentSceneIndex != Data.menuScene && !Data.wantsToMenu) Data.SaveAutoSave();
-                autoSaveState = 0;
 				break;
 			}
 
@@ -574,7 +572,7 @@ public class MainGameScript : MonoBehaviour
 		
 			// Each new press clears both flags. Other scripts set them when a GUI element or the
 			// area outside the safe frame takes the press.
-			if(Input.GetMouseButtonDown(0))
+			if(Input.GetMouseButtonDown(0) || Input.GetMouseButtonDown(1))
 			{
 				Data.clickRecognized = false;
                 Data.clickOutOfSafeFrame = false;
@@ -1090,6 +1088,8 @@ public class MainGameScript : MonoBehaviour
         // it again by moving it to y = -1.
         mainText.transform.position = new Vector3(0.5f, 0.065f, 3.1f);
 
+		if(Data.subtitles) mainText.GetComponent<GUIText>().text = para;
+		else mainText.GetComponent<GUIText>().text = String.Empty;
 		
 		// Showing text ends play mode, so scene clicks are not handled until ResetPanelText turns
 		// it back on.
@@ -2607,8 +2607,8 @@ public class MainGameScript : MonoBehaviour
 	 		// 400 and the player at x 0.3: parseInt(0.2 * 200) * 10 = 400.
 	 		scrolledPixel = UnityBuiltins.parseInt((0.5f-inGamePosition.x)*sceneScreenWidth/2)*10;
 
-			if(Mathf.Abs(scrolledPixel) > sceneScreenWidth*10/4) scrolledPixel = (sceneScreenWidth*10/4);
-			else if(Mathf.Abs(scrolledPixel) > (1-sceneScreenWidth*10/4)) scrolledPixel = (1-sceneScreenWidth*10/4);
+			if(scrolledPixel > sceneScreenWidth*10/4) scrolledPixel = (sceneScreenWidth*10/4);
+			else if(scrolledPixel < -sceneScreenWidth*10/4) scrolledPixel = (-sceneScreenWidth*10/4);
 			Cam3D.GetComponent<ScrollCamera>().Scroll(scrolledPixel);
 		}
 	}
@@ -3235,6 +3235,11 @@ public class MainGameScript : MonoBehaviour
 
 	public virtual void LoadAutoSave()
 	{
+			Data.timerName.Clear();
+	        Data.timer.Clear();
+			
+			Data.timersActive = false;
+
 			string[] savegame = Data.autoSave.Split('|');
 			
 			string savedLevel = savegame[0];

@@ -280,13 +280,14 @@ public class MenuDiaryPanel : MonoBehaviour
         transform.position = new Vector3(this.MGS.Cam2D.transform.position.x + 12000f, transform.position.y, 300f);
         MGS.BlockPlayerInput(false);
         // With game help on, the help pages added to diary 0 are taken off again and its pointer
-        // is clamped. If diary 0 ends up empty the pointer becomes -1.
+        // is clamped to its last page.
         if (Data.gameHelp)
         {
             this.SubLast(this.addedPages, 0);
-            if (this.Pointers[0] >= this.EntryCounts[0])
+            this.CalculatePages(0);
+            if (this.Pointers[0] >= this.numberOfPages)
             {
-                this.Pointers[0] = this.EntryCounts[0] - 1;
+                this.Pointers[0] = this.numberOfPages - 1;
             }
             this.addedPages = 0;
         }
@@ -315,11 +316,12 @@ public class MenuDiaryPanel : MonoBehaviour
         // Appends at the end; the slot must be below maxEntrys.
         this.diarys[diary, this.EntryCounts[diary]] = entry;
         this.EntryCounts[diary]++;
+        this.CalculatePages(diary);
         if (scroll)
         {
-            this.Pointers[diary] = this.EntryCounts[diary] - 1;
+            // the last page, where the new entry is
+            this.Pointers[diary] = this.numberOfPages - 1;
         }
-        this.CalculatePages(diary);
     }
 
     public virtual void Insert(int entry, int index, int diary, bool scroll)
@@ -334,11 +336,13 @@ public class MenuDiaryPanel : MonoBehaviour
         }
         this.diarys[diary, index] = entry;
         this.EntryCounts[diary]++;
+        this.CalculatePages(diary);
         if (scroll)
         {
-            this.Pointers[diary] = index;
+            // the page that holds the new entry
+            this.Pointers[diary] = 0;
+            while (this.PageBeginns[diary, this.Pointers[diary] + 1] <= index) this.Pointers[diary]++;
         }
-        this.CalculatePages(diary);
     }
 
     public virtual void NoHelp()
@@ -610,15 +614,14 @@ public class MenuDiaryPanel : MonoBehaviour
 
     /// <summary>
     /// Format: ids joined by ',' within a diary, diaries joined by '#', then '?' and the page
-    /// pointers joined by ','. For example "5,7#3?0,1". An empty diary still writes its slot 0
-    /// value.
+    /// pointers joined by ','. For example "5,7#3?0,1". An empty diary writes nothing.
     /// </summary>
     public virtual string GetSaves()
     {
         string text = string.Empty;
         for (int index = 0; index < this.diaryCount; index++)
         {
-            text = RuntimeServices.op_Addition(text, this.diarys[index, 0]);
+            if (this.EntryCounts[index] > 0) text = RuntimeServices.op_Addition(text, this.diarys[index, 0]);
             for (int diary = 1; diary < this.EntryCounts[index]; diary++)
             {
                 text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ","), this.diarys[index, diary]);
@@ -650,12 +653,11 @@ public class MenuDiaryPanel : MonoBehaviour
         {
             "#"[0]
         });
-        // An empty diary segment splits to one empty item and loads as one entry with a count of
-        // 1, so empty diaries do not round-trip through GetSaves.
+        // An empty diary segment loads as an empty diary.
         for (int attributeIndex = 0; attributeIndex < array2.Length; attributeIndex = attributeIndex + 1)
         {
             this.EntryCounts[attributeIndex] = 0;
-            var items = array2[attributeIndex].Split(new char[]{","[0]});
+            var items = array2[attributeIndex].Split(new char[]{","[0]}, StringSplitOptions.RemoveEmptyEntries);
             for (int obj = 0; obj < items.Length; obj = obj + 1)
             {
                 this.EntryCounts[attributeIndex] = this.EntryCounts[attributeIndex] + 1;

@@ -547,8 +547,9 @@ public class NinaAction : MonoBehaviour {
 			}
 		} else if (mode == 4) {
 			// Phase 1 of modes 4, 7 and 8 enables the agent and calls Stop every frame. The
-			// character only turns on the spot while it stays enabled.
-			if (phase == 1) {
+			// character only turns on the spot while it stays enabled. Mode 4 also ends a walk
+			// this way (phase 2, set by LookTurn while walking).
+			if (phase == 1 || phase == 2) {
 				navAgent.enabled = true;
 				navAgent.Stop ();
 				
@@ -556,6 +557,7 @@ public class NinaAction : MonoBehaviour {
 				if (Vector3.Angle (dirVector, transform.forward) < 1) {
 					//setz Ani auf Idle
 					navAgent.GetComponent<Animation> ().CrossFade ("Idle00");
+					walkSoundPlayer.Stop ();
 					
 					navAgent.enabled = true;
 					//negliger overschritt
@@ -1401,8 +1403,8 @@ public class NinaAction : MonoBehaviour {
 				
 			}
 			
-			// While walking, this keeps phase 2 but sets mode 4. Mode 4 only acts in phase 1, so
-			// the walk animation keeps going without a turn.
+			// While walking, this keeps phase 2 but sets mode 4: the walk animation goes on while
+			// the character stops and turns, and mode 4 ends it.
 			if (phase == 2 && Vector3.Angle (dirVector, oldDirection) < rotateWhileRunAngle) {
 				//setze mode + phase
 				

@@ -492,8 +492,8 @@ using UnityScript.Lang;
 				this.target.y = 0f;
 				((UnityEngine.Behaviour)this.navAgent).enabled = true;
 				((UnityEngine.Component)this.navAgent).transform.position = new UnityEngine.Vector3(((UnityEngine.Component)this.navAgent).transform.position.x, ((int)0), ((UnityEngine.Component)this.navAgent).transform.position.z);
-				// CalcPath returns the zero vector when no step finds a path, and the hero then
-				// walks towards the origin.
+				// CalcPath returns the hero's own position when no step finds a path, and he then
+				// stays.
 				this.target = this.CalcPath(this.target);
 				this.target.y = 0f;
 	
@@ -733,19 +733,17 @@ using UnityScript.Lang;
 	
 		/// <summary>
 		/// Tries the target, then moves it back towards the hero by 10 units per step; the number
-		/// of tries is distance/10 rounded down, e.g. 35 units gives 3 tries.
+		/// of tries is distance/10 rounded down, at least 1, e.g. 35 units gives 3 tries.
 		/// </summary>
 		public virtual UnityEngine.Vector3 CalcPath(UnityEngine.Vector3 target)
 		{
-			UnityEngine.Vector3 result = default(UnityEngine.Vector3);
+			UnityEngine.Vector3 result = ((UnityEngine.Component)this.navAgent).transform.position;
 	
 			UnityEngine.AI.NavMeshPath navMeshPath = new UnityEngine.AI.NavMeshPath();
 			UnityEngine.Vector3 a = target - ((UnityEngine.Component)this.navAgent).transform.position;
 			float num = UnityEngine.Vector3.Distance(target, ((UnityEngine.Component)this.navAgent).transform.position);
-			num = UnityEngine.Mathf.FloorToInt(num / 10f);
+			num = UnityEngine.Mathf.Max(1, UnityEngine.Mathf.FloorToInt(num / 10f));
 			float num2 = 0f;
-			// For targets closer than 10 units the loop never runs and the zero vector is
-			// returned.
 			for (int i = 0; i < (int)num; i++)
 			{
 				if (this.navAgent.CalculatePath(target, navMeshPath))

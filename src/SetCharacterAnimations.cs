@@ -183,7 +183,8 @@ public class SetCharacterAnimations : MonoBehaviour
     {
 	    if (!stopped || over)
 		{
-            if((this as Component).gameObject.GetComponent<Animation>()[playingAnimation].wrapMode != WrapMode.Loop)
+            // With no clip tracked as playing yet, the idle starts as well.
+            if(playingAnimation == string.Empty || (this as Component).gameObject.GetComponent<Animation>()[playingAnimation].wrapMode != WrapMode.Loop)
 			{	
                 // -101010 in x is the marker for no pending rotation.
                 if (nextRotation.x != -101010)

@@ -79,14 +79,14 @@ public class TexturePageAnimation : MonoBehaviour
                 //start again at first frame
                 if (dir == 1)
                 {
-                    // Forward playback stops at endFrame-1, one frame before endFrame.
-                    if (activeFrame > (endFrame - 1))
+                    // Forward playback stops at endFrame.
+                    if (activeFrame > endFrame)
                     {
                         if (loop)
                             activeFrame = 0;
                         else
                         {
-                            activeFrame = endFrame - 1;
+                            activeFrame = endFrame;
                             timer = -1;
                             if (startInterpreterOnEnd)
                             {
@@ -104,7 +104,7 @@ public class TexturePageAnimation : MonoBehaviour
                     if (activeFrame < (0))
                     {
                         if (loop)
-                            activeFrame = endFrame - 1;
+                            activeFrame = frameCount - 1;
                         else
                         {
                             activeFrame = 0;

@@ -45,5 +45,11 @@ public class HostTests
 		}
 		Assert.Equal(GameObject.Find("p1").transform.position, Data.MGS.Player.transform.position);
 		Assert.Contains("player: Hero at (0, 255) at p1", GameHost.State());
+
+		// a character whose animation plays no clip by itself starts idle as well
+		((GameObject)Resources.Load("PlayerCharacters/Hero")).GetComponent<Animation>().playAutomatically = false;
+		Data.MGS.interpreter.RunOrder("LoadScene(11,1)");
+		host.Wait(1);
+		Assert.True(Data.MGS.Player.GetComponent<Animation>().IsPlaying("Idle00"));
 	}
 }

@@ -72,9 +72,11 @@ public class MenuTests
 		string folder = NewFolder();
 		GameHost host = Boot(folder);
 		Assert.DoesNotContain("Continue", GameHost.State());
-		// entering the hall autosaves (its action's AutoSave order)
+		// entering the hall autosaves (its action's AutoSave order), and the autosave's popup goes
+		Data.MGS.autoSavePanel.SetActive(true);
 		Play(host, "LoadScene(11,1)");
 		Assert.StartsWith("11|", File.ReadAllText(Path.Combine(folder, "autosave.txt")));
+		Assert.False(Data.MGS.autoSavePanel.activeSelf);
 		Data.MGS.interpreter.RunOrder("AddObj(31)");
 		host.Leave();
 		Assert.Equal("31", File.ReadAllText(Path.Combine(folder, "autosave.txt")).Split('|')[8]);
@@ -84,6 +86,19 @@ public class MenuTests
 		host.Wait(1);
 		Assert.Equal("Hall", Application.loadedLevelName);
 		Assert.Contains("inventory: KeyItem", GameHost.State());
+		// the empty diary stays empty
+		Assert.Equal(0, GameObject.Find("PanelDiary").GetComponent<MenuDiaryPanel>().EntryCounts[0]);
+
+		// a timer running when the screenplay goes to the menu is replaced by the autosave's
+		Data.MGS.interpreter.RunOrder("Timer(37,8)");
+		host.Leave();
+		Data.MGS.interpreter.RunOrder("LoadScene(0)");
+		host.Wait(1);
+		// and a tap continues as a click does
+		host.Command("touch Continue");
+		host.Wait(1);
+		Assert.Equal("Hall", Application.loadedLevelName);
+		Assert.Equal(1, Data.timer.length);
 	}
 
 	[Fact]

@@ -61,7 +61,10 @@ public class StoryTests
 	[Fact]
 	public void DiaryEntriesAddedByOrdersShowUnderTheHeadlinePageByPageWithTheButtonsAndBySwiping()
 	{
-		Play("NewGame");
+		// with the game help on, the empty diary opens and closes, and opens again
+		Play("NewGame", "gameHelp\t1\n");
+		Do("click BtnDiary");
+		Do("click BtnDiary");
 		Do("rclick Desk", 8);
 		// the letter's look adds the second entry
 		Data.MGS.interpreter.SetAction(32, 11);
@@ -151,7 +154,9 @@ public class StoryTests
 		host.Wait(1);
 		Assert.False(mgs.sceneFadePlane.GetComponent<Animation>().isPlaying);
 
-		// the hotspot markers over the door, curtain, clock and portrait, gone after their time
+		// the hotspot markers over the door, curtain, clock and portrait (also over the clock with
+		// its hand, a child that is no helper), gone after their time
+		new GameObject("Hand").transform.parent = GameHost.Named("Clock").transform;
 		Do("click BtnLoupe");
 		var loupes = Data.highlightManager.loupes.Select(l => l.transform.position).Where(p => p.x < 1 && p.y > 0).Select(p => Mathf.RoundToInt(p.x * 1024)).ToArray();
 		Assert.Equal(new[] { 100, 600, 850, 300 }, loupes);
