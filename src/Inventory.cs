@@ -162,7 +162,7 @@ using UnityScript.Lang;
 	/// <summary>
 	/// Takes one entry per idle frame from aIconAdd. Entries have the form "+#key", and the part
 	/// after '#' is "diary", "help" or an aIconsTable key. A key with no loaded texture is dropped
-	/// silently, with no sound and no timer.
+	/// silently, with no sound and no timer; the notice goes when nothing else waits.
 	/// </summary>
 	public virtual void  SetOrderIcon()
 	{
@@ -201,6 +201,7 @@ using UnityScript.Lang;
 				}
 				else ClearOrderIcons();
 			}
+			else TimerAction1();
 		}
 	}
 	public virtual void  ClearOrderIcons()

@@ -376,6 +376,7 @@ public class Loading : MonoBehaviour{
 				text2 = streamReader.ReadLine();
 				arrayList.Add(text2);
 			}
+			streamReader.Close();
 			array = new string[arrayList.Count];
 			for (int k = 0; k < arrayList.Count; k++){
 				array[k] = (arrayList[k] as string);

@@ -2476,9 +2476,11 @@ public class MainGameScript : MonoBehaviour
 				
 				// A frozen feedback marker moves with the scene, so it stays over the touched
 				// object.
-				if(touchFeedbackState == 4) feedbackStayPosition += new Vector3(scrollto, 0, 0);
-			
-				touchFeedbackObject.transform.position = Cam2D.GetComponent<Camera>().WorldToViewportPoint(feedbackStayPosition);
+				if(touchFeedbackState == 4) 
+				{
+					feedbackStayPosition += new Vector3(scrollto, 0, 0);
+					touchFeedbackObject.transform.position = Cam2D.GetComponent<Camera>().WorldToViewportPoint(feedbackStayPosition);
+				}
 				
 				// The panel moves by the step scaled by scrollScale and divided by the full scroll
 				// range scrollWidthLeft - scrollWidthRight.

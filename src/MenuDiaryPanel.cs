@@ -391,7 +391,8 @@ public class MenuDiaryPanel : MonoBehaviour
             for (int i = 0; i < this.EntryCounts[diary]; i++)
             {
                 int num3 = Data.aObj[this.diarys[diary, i], 4].Trim() != string.Empty ? int.Parse((string)Data.aObj[this.diarys[diary, i], 4]) : 60;
-                if (num + num3 <= 100)
+                // the first entry of a page is always taken, however large
+                if (num + num3 <= 100 || num == 0)
                 {
                     num = num + num3;
                 }
